@@ -1,0 +1,11 @@
+namespace IXDAZO.Helper
+{
+    /// <summary>
+    /// Lower and upper limits share the conversion of RecCommonLimitDef.
+    /// </summary>
+    class RecLLimitDef : RecCommonLimitDef
+    {}
+
+    class RecULimitDef : RecCommonLimitDef
+    {}
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Text;
+
+namespace IXDAZO.Helper
+{
+    class SyncIDCodeDef
+    {
+        //ペアリングしたID変換
+        public static string RetCnvData(Byte[] d)
+        {
+            return (d.ToString());
+        }
+
+        /// <summary>
+        /// Each character becomes one ASCII byte. Characters outside ASCII become '?'.
+        /// </summary>
+        public static Byte[] RetCnvData(string s)
+        {
+            return (System.Text.Encoding.ASCII.GetBytes(s));
+        }
+    }
+}
