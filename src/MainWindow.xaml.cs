@@ -22,6 +22,7 @@ using System.ComponentModel;
 using System.Threading;
 using System.Management;
 using IXDAZO.MyDebug;
+using SingleInstanceApp = IXDAZO.Helper.SingleInstanceApp;
 
 namespace IXDAZO
 {

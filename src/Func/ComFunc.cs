@@ -1220,7 +1220,7 @@ namespace IXDAZO.Func
                 {
                     // This stop path requires the unit to be recording; any other state gives
                     // ErrCode_DelState.
-                    errCode = recState == RecStartStateEnum.RecStart ? 0 : Settings.Default.ErrCode_DelState;
+                    errCode = recState == RecStartStateEnum.Start ? 0 : Settings.Default.ErrCode_DelState;
                 }
             }
             if (errCode == 0)

@@ -33,7 +33,8 @@ namespace IXDAZO.Helper
     {
         V       = 0,
         TC      = 1,
-        NoKind  = 2
+        NoKind  = 2,
+        HV      = 3
     }
 
     /// <summary>

@@ -74,6 +74,14 @@ namespace IXDAZO.Helper
             return dtSt;
         }
 
+        /// <summary>
+        /// The stamp is taken as the user's own time, so no offsets are applied.
+        /// </summary>
+        public static DateTime ChgTimeSRToDateTime(UInt32 sr4Data)
+        {
+            return ChgTimeSRToDateTime(sr4Data, 0, 0);
+        }
+
         // 保存フォルダの下にpathで指定したフォルダがなければ生成する。
         public static bool MakeXmlDataDirectory(string path, string idName)
         {

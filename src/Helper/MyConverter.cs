@@ -105,9 +105,8 @@ namespace IXDAZO.Helper
 			}
 
 			bool flag = (bool)inputFlag;
-			// This is not the inverse of Convert: true gives Ajikeyasu and false gives NanpunGo,
-			// never Sokuji.
-			return flag == true ? RecStartKindEnum.Ajikeyasu : RecStartKindEnum.NanpunGo;
+			// The inverse of Convert: true gives Yoyaku and false gives Sokuji.
+			return flag == true ? RecStartKindEnum.Yoyaku : RecStartKindEnum.Sokuji;
 		}
 	}
 	/// <summary>

@@ -349,7 +349,7 @@ namespace IXDAZO.Model
         public string CnvEnum()
         {
             //即時ﾓｰﾄﾞかどうか
-            if (this.dispData == RecVKind_InstOrAvr_Enum.Inst)
+            if (this.dispData == RecVKind_InstOrAvr_Enum.Syunji)
                 return Properties.Resources.InstantValue;
             else if (this.dispData == RecVKind_InstOrAvr_Enum.Heikin)
                 return Properties.Resources.AverageValue;
@@ -374,7 +374,7 @@ namespace IXDAZO.Model
         {
             // Both averaged kinds store 1, so the fine setting is lost in tableData and is read
             // back from a second byte.
-            if (enum_d == RecVKind_InstOrAvr_Enum.Inst)
+            if (enum_d == RecVKind_InstOrAvr_Enum.Syunji)
                 this.tableData = 0;
             else if (enum_d == RecVKind_InstOrAvr_Enum.Heikin
                 || enum_d == RecVKind_InstOrAvr_Enum.Heikin_Fine)
@@ -425,7 +425,7 @@ namespace IXDAZO.Model
 
         public string CnvEnum()
         {
-            if (this.dispData == RecVKind_Avr_Enum.Avr)
+            if (this.dispData == RecVKind_Avr_Enum.L)
                 return Properties.Resources.AverageValue;
             else if (this.dispData == RecVKind_Avr_Enum.H)
                 return Properties.Resources.AverageValue_Fine;
@@ -467,7 +467,7 @@ namespace IXDAZO.Model
         {
             if (this.dispData == RecVKind_SyncOrASync_Enum.Douki)
                 return Properties.Resources.Rec_Sync;
-            else if (this.dispData == RecVKind_SyncOrASync_Enum.Hidouki)
+            else if (this.dispData == RecVKind_SyncOrASync_Enum.HiDouki)
                 return Properties.Resources.Rec_Single;
             else
                 return Properties.Resources.Invalid;
@@ -488,7 +488,7 @@ namespace IXDAZO.Model
             // Bit 1 (0x02) of the mode byte is the sync flag: clear means single recording, set
             // means synchronous.
             RecVKind_SyncOrASync_Enum enum_d = (d1 & 0x02) == 0 
-                ? RecVKind_SyncOrASync_Enum.Hidouki 
+                ? RecVKind_SyncOrASync_Enum.HiDouki 
                 : RecVKind_SyncOrASync_Enum.Douki;
 
             // tableData holds the enum number, not the raw bit, so it is 0x02 only if the enum

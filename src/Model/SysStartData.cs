@@ -47,7 +47,7 @@ namespace IXDAZO.Model
         public string CnvEnum()
         {
             // Any language value other than these two returns the invalid text.
-            if (dispData == DispLanguageEnum.日本語)
+            if (dispData == DispLanguageEnum.Japan)
                 return Properties.Resources.JapanLang;
             else if (dispData == DispLanguageEnum.English)
                 return Properties.Resources.EnglishLang;

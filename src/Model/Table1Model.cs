@@ -462,7 +462,7 @@ namespace IXDAZO.Model
 
             switch (ev)
             {
-                case RecEndTrigger_VoltLevelIndex_Enum.uV:
+                case RecEndTrigger_VoltLevelIndex_Enum.μV:
                     dCoef = 1.0;
                     break;
                 case RecEndTrigger_VoltLevelIndex_Enum.mV:

@@ -80,7 +80,7 @@ namespace IXDAZO.View
             if ( sw == Visibility.Visible )
             {
                 //接続していない(黒)
-                if ( tab == 0 && kind == MCR4VKindEnum.NORMAL )
+                if ( tab == 0 && kind == MCR4VKindEnum.V )
                 {
                     color = SystemColors.ControlTextColor;
                 }

@@ -339,7 +339,7 @@ namespace IXDAZO.ViewModel
                         case RecVKind_InstOrAvr_Enum.Heikin:
                             avr_enum = RecVKind_Avr_Enum.L;
                             break;
-                        // Only a value other than Syunji or Heikin (that is, Heikin_H) sets Avr to
+                        // Only a value other than Syunji or Heikin (that is, Heikin_Fine) sets Avr to
                         // H. Syunji and Heikin both write L. SetRecVKindInstOrAvrEnum depends on
                         // this pairing to restore the enum.
                         default:
@@ -620,7 +620,7 @@ namespace IXDAZO.ViewModel
             // integer.
             if (double.TryParse(this.RecEndTrigger_VoltLevelStr, out dVoltLevel))
             {
-                if (index_before == RecEndTrigger_VoltLevelIndex_Enum.uV)
+                if (index_before == RecEndTrigger_VoltLevelIndex_Enum.μV)
                 {
                     if (index_after == RecEndTrigger_VoltLevelIndex_Enum.mV)
                     {
@@ -635,7 +635,7 @@ namespace IXDAZO.ViewModel
                 }
                 else if (index_before == RecEndTrigger_VoltLevelIndex_Enum.mV)
                 {
-                    if (index_after == RecEndTrigger_VoltLevelIndex_Enum.uV)
+                    if (index_after == RecEndTrigger_VoltLevelIndex_Enum.μV)
                     {
                         dVoltLevel = dVoltLevel * Math.Pow(10, 3);
                         round_num = 0;
@@ -653,7 +653,7 @@ namespace IXDAZO.ViewModel
                         dVoltLevel = dVoltLevel * Math.Pow(10, 3);
                         round_num = 3;
                     }
-                    else if (index_after == RecEndTrigger_VoltLevelIndex_Enum.uV)
+                    else if (index_after == RecEndTrigger_VoltLevelIndex_Enum.μV)
                     {
                         dVoltLevel = dVoltLevel * Math.Pow(10, 6);
                         round_num = 0;
@@ -1307,9 +1307,9 @@ namespace IXDAZO.ViewModel
             if (_td.recVKindBlock_InstOrAvr.tableData == (int)RecVKind_InstOrAvr_Enum.Heikin)
             {
                 // Heikin with the Avr block equal to L maps back to Heikin. Heikin with any other
-                // Avr value maps to Heikin_H. This is the reverse of the split that the
+                // Avr value maps to Heikin_Fine. This is the reverse of the split that the
                 // RecVKind_InstOrAvrEnum setter writes.
-                this.RecVKind_InstOrAvrEnum = (_td.recVKindBlock_Avr.tableData == (int)RecVKind_Avr_Enum.L) ? RecVKind_InstOrAvr_Enum.Heikin : RecVKind_InstOrAvr_Enum.Heikin_H;
+                this.RecVKind_InstOrAvrEnum = (_td.recVKindBlock_Avr.tableData == (int)RecVKind_Avr_Enum.L) ? RecVKind_InstOrAvr_Enum.Heikin : RecVKind_InstOrAvr_Enum.Heikin_Fine;
             }
             else
             {
@@ -1454,7 +1454,7 @@ namespace IXDAZO.ViewModel
                     strTime = IXDAZO.Properties.Resources.NoRemailMemory;
                 }
             }
-            else if (MCR4V_CS.MyRecStartState == RecStartStateEnum.Recording)
+            else if (MCR4V_CS.MyRecStartState == RecStartStateEnum.Start)
             {
                 strTime = IXDAZO.Properties.Resources.CannotDisplayRemainData;
                 DisplayRemainDataFlag = true;

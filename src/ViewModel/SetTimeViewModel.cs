@@ -1,0 +1,56 @@
+using System;
+using IXDAZO.Helper;
+using IXDAZO.Model;
+
+namespace IXDAZO.ViewModel
+{
+    /// <summary>
+    /// 時刻設定。パソコンの時刻(Auto)か、画面で指定した時刻(Man)を本機に送る。
+    /// </summary>
+    class SetTimeViewModel : ViewModelBase
+    {
+        private readonly SetTimeModel _model;
+
+        public SetTimeViewModel(SetTimeModel m)
+        {
+            _model = m;
+        }
+
+        public SetTimeKindEnum SetTimeKindFlag
+        {
+            get { return _model.SetTimeKindFlag; }
+            set
+            {
+                if (_model.SetTimeKindFlag == value)
+                    return;
+                _model.SetTimeKindFlag = value;
+                OnPropertyChanged("SetTimeKindFlag");
+            }
+        }
+
+        /// <summary>指定した時刻</summary>
+        public DateTime? SetTime
+        {
+            get { return _model.RecStartTime; }
+            set
+            {
+                if (!value.HasValue || _model.RecStartTime == value.Value)
+                    return;
+                _model.RecStartTime = value.Value;
+                OnPropertyChanged("SetTime");
+            }
+        }
+
+        /// <summary>
+        /// 送る時刻。Autoはパソコンの現在時刻、Manは指定した時刻。
+        /// </summary>
+        public DateTime RetSendTime()
+        {
+            if (SetTimeKindFlag == SetTimeKindEnum.Auto)
+            {
+                return Func.MyUty.MyDateTimeNow();
+            }
+            return _model.RecStartTime;
+        }
+    }
+}
