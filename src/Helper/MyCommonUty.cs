@@ -250,7 +250,11 @@ namespace IXDAZO.Helper
                 shortcut.Arguments = "/s";//引数を追加
                 //ショートカットを作成
                 shortcut.Save();
-                Marshal.ReleaseComObject(shortcut);
+                // Only a COM shortcut is released; the stand-in library hands out a plain object.
+                if (Marshal.IsComObject(shortcut))
+                {
+                    Marshal.ReleaseComObject(shortcut);
+                }
             }
             else
             {

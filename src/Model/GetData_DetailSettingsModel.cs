@@ -18,7 +18,7 @@ namespace IXDAZO.Model
         public GetData_DetailSettingsModel()
         {
             // 保存先フォルダ名の取得(設定ファイルの値)
-            _saveFolderName = Settings.Default.SaveFolderName;
+            _saveFolderName = Settings.Default.DefSaveFileFolder;
             // An empty configured folder name falls back to the user's documents folder.
             if (_saveFolderName.Length == 0)
                 // マイドキュメントを保存先とする

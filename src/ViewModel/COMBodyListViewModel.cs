@@ -49,7 +49,7 @@ namespace IXDAZO.ViewModel
                     _comBodyListStr = value;
                 else
                     return;
-                OnPropertyChanged("COMBodyListVM");
+                OnPropertyChanged("COMBodyListStr");
             }
         }
 

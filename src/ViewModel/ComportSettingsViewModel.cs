@@ -32,7 +32,7 @@ namespace IXDAZO.ViewModel
                     _allBodyInfoVM = value;
                 else
                     return;
-                OnPropertyChanged("AllBodyInfoViewModel");
+                OnPropertyChanged("AllBodyInfoVM");
             }
         }
 

@@ -71,7 +71,7 @@ namespace IXDAZO.ViewModel
         /// </summary>
         private void SetSaveFolderCommand()
         {
-            Properties.Settings.Default.SaveFolderName = this.gdModel.SaveFolderName;
+            Properties.Settings.Default.DefSaveFileFolder = this.gdModel.SaveFolderName;
             Properties.Settings.Default.Save();
         }
 

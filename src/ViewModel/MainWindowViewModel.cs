@@ -828,7 +828,7 @@ namespace IXDAZO.ViewModel
 				if (_settimeVM != value)
 				{
 					_settimeVM = value;
-					OnPropertyChanged("SetTimeViewModel");
+					OnPropertyChanged("SetTimeVM");
 				}
 			}
 		}
@@ -1452,6 +1452,12 @@ namespace IXDAZO.ViewModel
 
 				if (isValid.HasValue ? (bool)isValid : true)
 				{
+					// While the confirmation is switched on, a recording start (0x31, 0xf2) goes on
+					// only when the user answers Yes.
+					if (idFlag != 1 && Properties.Settings.Default.ConfirmRecStartFlag && new RecSartConfirm().ShowDialog() != true)
+					{
+						return;
+					}
 					wkcom = new Communicate((CommunicateDataModel)(param));
 
 					// idFlag selects the command: 0 sends 0x31, 1 sends 0x54 and 2 sends 0xf2. Any
