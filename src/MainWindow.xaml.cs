@@ -730,6 +730,7 @@ namespace IXDAZO
         
         private void SaveListView_Click(object sender, RoutedEventArgs e)
         {
+            SortSaveListView();
         }
 
 

@@ -16,6 +16,8 @@ namespace IXDAZO.View
 
             // メインアイコンセット
             this.Icon = IXDAZO.Func.MyUty.GetMainIcon(IXDAZO.Properties.Resources.MainIconName);
+            // 名前とバージョン
+            this.VersionText.Text = IXDAZO.Properties.Resources.Title + " " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)

@@ -393,11 +393,12 @@ EXPORT int TdMCR4VCom_SyncRecStart(uint32_t serial, const uint8_t *table, int si
     return ret;
 }
 
+/* A synchronized recording is stopped only by SyncRecStop. */
 EXPORT int TdMCR4VCom_RecStop(uint32_t serial, int timeout)
 {
     lock();
     device_t *d = find(serial);
-    int ret = !d ? E_PORT : !d->master.recording ? E_REFUSED : 0;
+    int ret = !d ? E_PORT : (!d->master.recording || d->master.sync) ? E_REFUSED : 0;
     if (ret == 0)
         stop(&d->master);
     unlock();

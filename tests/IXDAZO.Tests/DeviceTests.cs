@@ -264,11 +264,6 @@ namespace IXDAZO.Tests
             TestEnv.Run(cf.Com_0x32, dm.CreateSendComData_Command0x32(), out errCode);
             Assert.Equal(0, errCode);
 
-            TestEnv.StartRecording(dm.comInfo.serialNum, 10, 0);
-            TestEnv.Run(cf.Com_0x32_A, dm.CreateSendComData_Command0x32A(), out errCode);
-            Assert.Equal(0, errCode);
-            Assert.Equal(RecStartStateEnum.Stop, MCR4V_CS.MyRecStartState);
-
             uint toTime = 0, toTimeMs = 0;
             byte[] table = new byte[Settings.Default.MaxTableByteCount];
             MCR4V_CS.TdMCR4VCom_GetDataHeader(dm.comInfo.serialNum, 0, table);
@@ -276,11 +271,17 @@ namespace IXDAZO.Tests
             TestEnv.Run(cf.Com_0xf3, dm.CreateSendComData_Command0x32(), out errCode);
             Assert.Equal(0, errCode);
 
+            // The erase-labelled stop falls back to the synchronized stop.
+            Assert.Equal(0, MCR4V_CS.TdMCR4VCom_SyncRecStart(dm.comInfo.serialNum, table, Settings.Default.MaxHeaderSize, ref toTime, ref toTimeMs, 3000));
+            TestEnv.Run(cf.Com_0x32_A, dm.CreateSendComData_Command0x32A(), out errCode);
+            Assert.Equal(0, errCode);
+            Assert.Equal(RecStartStateEnum.Stop, MCR4V_CS.MyRecStartState);
+
             byte count;
             MCR4V_CS.MyRetRecDataListCount(dm.comInfo.serialNum, 0, out count);
             Assert.Equal(3, count);
             MCR4V_CS.MyRetRecDataListCount(dm.comInfo.serialNum, 1, out count);
-            Assert.Equal(1, count);
+            Assert.Equal(2, count);
         }
 
         [Fact]
