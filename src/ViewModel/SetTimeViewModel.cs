@@ -10,10 +10,12 @@ namespace IXDAZO.ViewModel
     class SetTimeViewModel : ViewModelBase
     {
         private readonly SetTimeModel _model;
+        private DateTime _setTime;
 
         public SetTimeViewModel(SetTimeModel m)
         {
             _model = m;
+            _setTime = Func.MyUty.MyDateTimeNow();
         }
 
         public SetTimeKindEnum SetTimeKindFlag
@@ -31,12 +33,12 @@ namespace IXDAZO.ViewModel
         /// <summary>指定した時刻</summary>
         public DateTime? SetTime
         {
-            get { return _model.RecStartTime; }
+            get { return _setTime; }
             set
             {
-                if (!value.HasValue || _model.RecStartTime == value.Value)
+                if (!value.HasValue || _setTime == value.Value)
                     return;
-                _model.RecStartTime = value.Value;
+                _setTime = value.Value;
                 OnPropertyChanged("SetTime");
             }
         }
@@ -50,7 +52,7 @@ namespace IXDAZO.ViewModel
             {
                 return Func.MyUty.MyDateTimeNow();
             }
-            return _model.RecStartTime;
+            return _setTime;
         }
     }
 }
