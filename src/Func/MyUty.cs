@@ -158,7 +158,6 @@ namespace IXDAZO.Func
             foreach (OneWarnJudgeBlockList warnJudge in d.warnJudgeBlockList.array)
             {
                 warnJudge.warnJudgeTimeUnitBlock.SetCnvData(Resources.TimeMiliSec);
-                warnJudge.recWarnJudgeSpanBlock.dispData_Base = warnJudge.recWarnJudgeSpanBlock.tableData.ToString();
             }
         }
 

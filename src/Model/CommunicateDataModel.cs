@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Text;
 using IXDAZO.Func;
 using IXDAZO.Helper;
@@ -15,7 +14,7 @@ namespace IXDAZO.Model
     /// 通信で共有するデータ。通信先(comInfo)、画面のViewModel、ボタンの状態と進捗、
     /// 各コマンドの送信データの作成と、設定テーブルへの書込みを持つ。
     /// </summary>
-    class CommunicateDataModel : INotifyPropertyChanged
+    class CommunicateDataModel : ViewModelBase
     {
         private const ushort DEVCODE_4V = 0x0482;
         private const ushort DEVCODE_4TC = 0x0496;
@@ -38,8 +37,6 @@ namespace IXDAZO.Model
             comInfo = new ComDataInfo();
             LastSaveListCount = -1;
         }
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>通信中は閉じるボタンを無効にする</summary>
         public event MainWindowViewModel.MyEventHandler RequestEnable;
@@ -115,15 +112,6 @@ namespace IXDAZO.Model
         {
             get { return _downloadNumStr; }
             set { _downloadNumStr = value; OnPropertyChanged("DownloadNumStr"); }
-        }
-
-        private void OnPropertyChanged(string propertyName)
-        {
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new PropertyChangedEventArgs(propertyName));
-            }
         }
 
         #region 保存リスト

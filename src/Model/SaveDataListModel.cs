@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using IXDAZO.Helper;
 using IXDAZO.ViewModel;
 
@@ -7,11 +6,9 @@ namespace IXDAZO.Model
     /// <summary>
     /// 保存リストの1行(本機の記録1件)。番号0は記録中のデータ。
     /// </summary>
-    class SaveDataListModel : INotifyPropertyChanged
+    class SaveDataListModel : ViewModelBase
     {
         private RecCommonFlagEnum _chkFlag;
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>チェックボックスのチェック状態</summary>
         public RecCommonFlagEnum ChkFlag
@@ -22,9 +19,7 @@ namespace IXDAZO.Model
                 if (_chkFlag == value)
                     return;
                 _chkFlag = value;
-                PropertyChangedEventHandler handler = PropertyChanged;
-                if (handler != null)
-                    handler(this, new PropertyChangedEventArgs("ChkFlag"));
+                OnPropertyChanged("ChkFlag");
             }
         }
 

@@ -129,24 +129,13 @@ namespace IXDAZO.Model
             set
             {
                 if (this._recEndTrigger_EndToTimeStr != value) {
-                    // Only the end time value and its unit are written through to tdData here, the
-                    // value in seconds from the unit set before it; the trigger flag, volt level and
-                    // level unit stay only in this model.
+                    // Only the end time value and its unit are written through to tdData here; the
+                    // trigger flag, volt level and level unit stay only in this model.
                     this._recEndTrigger_EndToTimeStr = value;
-                    // データリストへは値変更時に保存(秒、選択中の単位から換算)
+                    // データリストへは値変更時に保存
                     this.tdData.recEndTriggerBlock_EndToTime.dispData = value;
-                    this.tdData.recEndTriggerBlock_EndToTime.tableData = MyUty.RetMiliSecTime(value, RetEndTriggerTimeUnitStr()) / 1000;
                 }
             }
-        }
-
-        private string RetEndTriggerTimeUnitStr()
-        {
-            if (this._recEndTrigger_TimeUnitIndex == RecEndTrigger_Unit_Enum.min)
-                return Resources.TimeMin;
-            if (this._recEndTrigger_TimeUnitIndex == RecEndTrigger_Unit_Enum.hour)
-                return Resources.TimeHour;
-            return Resources.TimeSec;
         }
 
         public RecEndTrigger_Unit_Enum RecEndTrigger_TimeUnitIndex

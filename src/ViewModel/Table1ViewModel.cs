@@ -515,11 +515,13 @@ namespace IXDAZO.ViewModel
                     uint setTime = 0;
 
                     // The visible flag is the result from IsAdjustTimeUnit for the new string,
-                    // checked in the currently selected unit.
+                    // checked in the currently selected unit. The time it gives, in ms, is stored
+                    // in seconds, the unit of the table.
                     this.RecEndTriggerEndToTime_ValidateVisible =
                     MyUty.IsAdjustTimeUnit(this.RecEndTrigger_EndToTimeStr,
                                            this.RetEndTriggerTimeUnitFromIndex(this.RecEndTrigger_TimeUnitIndex),
                                            ref setTime);
+                    this._td.recEndTriggerBlock_EndToTime.tableData = setTime / 1000;
 
                     OnPropertyChanged("RecEndTrigger_EndToTimeStr");
                 }
