@@ -136,9 +136,9 @@ namespace IXDAZO.Func
             _comDataMdl_DL = dm;
             _num = num;
             _comDataMdl_DL.DownloadNumLabel = Resources.DownloadMes;
-            _timer = new DispatcherTimer(DispatcherPriority.Normal);
-            // Progress is polled once a second on the dispatcher while the blocking download call
-            // runs.
+            // Progress is polled once a second on the window's dispatcher while the blocking
+            // download call runs on the worker.
+            _timer = new DispatcherTimer(DispatcherPriority.Normal, dm.UIDispatcher);
             _timer.Interval = new TimeSpan(0, 0, 1);
             _timer.Tick += new EventHandler(timer_Download_Tick);
             _timer.Start();

@@ -464,7 +464,7 @@ namespace IXDAZO.Func
             _comModel.IsDelBtnEnableFlag = true;
 
             ArrayList retList = (ArrayList)data.resobj;
-            // The same empty-list rule as 0x20, but here no warning is shown. The latest-info and
+            // The same empty-list rule as 0x20, but here no warning is shown. The download and
             // delete buttons are disabled instead.
             if (retList != null && retList.Count == 1 && ((IXDAZOData)retList[0]).recvByteCountBlock.tableData == 0)
             {
@@ -577,15 +577,30 @@ namespace IXDAZO.Func
             // ダウンロード結果リストに追加
             _comModel.AllSaveDataListVM.ClearSaveListFlag();
             // One download-list window is reused across downloads. New results are appended, and
-            // the window is shown only when its list is not empty.
+            // the after-download choice of the download options acts only when its list is not
+            // empty: the window is shown to name the files, the graph viewer opens them, or both.
             if (_comModel.DlFileListWindow == null)
             {
                 _comModel.DlFileListWindow = new dlFileListView();
             }
             _comModel.DlFileListWindow.AddDlData(fileInfoList);
+            GetDataDetailSettingsEnum afterDl = (GetDataDetailSettingsEnum)Properties.Settings.Default.GetDataSaveFlag;
+            bool showList = afterDl == GetDataDetailSettingsEnum.SetDaveFileName || afterDl == GetDataDetailSettingsEnum.SetSaveFileAndDisplayGraph;
             if (_comModel.DlFileListWindow.IsExistDlList())
             {
-                _comModel.DlFileListWindow.Show();
+                if (showList)
+                {
+                    _comModel.DlFileListWindow.Show();
+                }
+                if (afterDl == GetDataDetailSettingsEnum.AutoDisplayGraph || afterDl == GetDataDetailSettingsEnum.SetSaveFileAndDisplayGraph)
+                {
+                    ((HwAlldlFileListViewModel)_comModel.DlFileListWindow.DataContext).OpenGraph.Execute(null);
+                }
+            }
+            // A list that is not shown is not kept for the next download.
+            if (!showList)
+            {
+                _comModel.DlFileListWindow.ClearDlData();
             }
         }
 
@@ -988,9 +1003,9 @@ namespace IXDAZO.Func
             }
             int slaveIndex = allCOMBodyListVM.SelectCOMBodyListIndex;
             string slavestr = allCOMBodyListVM.SelectCOMBodyListString;
-            // Index 0 and an empty selection leave slaveNum unchanged. Only a selection above 0
-            // with text replaces it.
-            if (slavestr != null && slavestr.Length > 0 && slaveIndex > 0)
+            // An empty selection leaves slaveNum unchanged. Any selection with text replaces it,
+            // index 0 (the master) included.
+            if (slavestr != null && slavestr.Length > 0 && slaveIndex >= 0)
             {
                 _comModel.comInfo.slaveNum = slaveIndex; // 子機番号を保存する
             }

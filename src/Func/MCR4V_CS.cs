@@ -12,7 +12,7 @@ namespace IXDAZO.Func
     {
         private const string DllName = "TdMCR4VCom";
 
-        /// <summary>本機の使用メモリ(バイト)。uint.MaxValueは未取得。</summary>
+        /// <summary>本機の空きメモリ(バイト)。GetDeviceInfoの最後の出力。uint.MaxValueは未取得。</summary>
         public static uint MyMemSpace = uint.MaxValue;
 
         /// <summary>最後に確認した記録状態</summary>

@@ -250,7 +250,7 @@ namespace IXDAZO.Helper
                 shortcut.Arguments = "/s";//引数を追加
                 //ショートカットを作成
                 shortcut.Save();
-                // Only a COM shortcut is released; the stand-in library hands out a plain object.
+                // Only a COM object is released; ReleaseComObject throws for any other.
                 if (Marshal.IsComObject(shortcut))
                 {
                     Marshal.ReleaseComObject(shortcut);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
+using System.Windows.Threading;
 using IXDAZO.Func;
 using IXDAZO.Helper;
 using IXDAZO.Properties;
@@ -21,7 +22,7 @@ namespace IXDAZO.Model
         private const byte TC_KIND = 13;
 
         private readonly IXDAZOData _td;
-        // Held as object so that this class also loads where the window type cannot (the tests).
+        // Held as object so that this class loads without the window's assembly; only the property names its type.
         private object _dlFileListWindow;
         private bool _canComFlag = true;
         private bool _is0x20EnableFlag;
@@ -43,6 +44,9 @@ namespace IXDAZO.Model
 
         /// <summary>通信先</summary>
         public ComDataInfo comInfo;
+
+        /// <summary>このモデルを作った画面のスレッドのディスパッチャ</summary>
+        public readonly Dispatcher UIDispatcher = Dispatcher.CurrentDispatcher;
 
         public MCR4VKindEnum KindEnum { get; set; }
 

@@ -60,8 +60,6 @@ namespace IXDAZO.Model
     /// </summary>
     public class BatteryVoltBlock : MyDebugTrace
     {
-        public short tableData { get; set; }
-        public string dispData { get; set; }
     }
 
     /// <summary>
@@ -69,8 +67,6 @@ namespace IXDAZO.Model
     /// </summary>
     public class MachineCodeBlock : MyDebugTrace
     {
-        public ushort tableData { get; set; }
-        public string dispData { get; set; }
     }
 
     /// <summary>
@@ -78,8 +74,6 @@ namespace IXDAZO.Model
     /// </summary>
     public class SyncSlaveNumberBlock : MyDebugTrace
     {
-        public byte tableData { get; set; }
-        public string dispData { get; set; }
     }
 
     /// <summary>
@@ -87,8 +81,6 @@ namespace IXDAZO.Model
     /// </summary>
     public class SyncMasterSerialNumberBlock : MyDebugTrace
     {
-        public uint tableData { get; set; }
-        public string dispData { get; set; }
     }
 
     /// <summary>
@@ -96,8 +88,6 @@ namespace IXDAZO.Model
     /// </summary>
     public class SyncIDCodeBlock : MyDebugTrace
     {
-        public byte[] tableData { get; set; }
-        public string dispData { get; set; }
     }
 
     /// <summary>
@@ -105,8 +95,6 @@ namespace IXDAZO.Model
     /// </summary>
     public class TriggerCountFromStartBlock : MyDebugTrace
     {
-        public byte[] tableData { get; set; }
-        public string dispData { get; set; }
     }
 
     /// <summary>
@@ -114,8 +102,6 @@ namespace IXDAZO.Model
     /// </summary>
     public class LastRecTimeBlock : MyDebugTrace
     {
-        public uint tableData { get; set; }
-        public string dispData { get; set; }
     }
 
     /// <summary>
@@ -211,7 +197,7 @@ namespace IXDAZO.Model
     }
 
     /// <summary>
-    /// 記録メディアの使用バイト数
+    /// 記録メディアの空きバイト数(GetDeviceInfoの最後の出力)
     /// </summary>
     class RecUseMemByteCountBlock : MyDebugTrace
     {

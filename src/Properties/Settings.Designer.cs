@@ -270,7 +270,7 @@ namespace IXDAZO.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool ConfirmRecStartFlag {
             get {
                 return ((bool)(this["ConfirmRecStartFlag"]));
@@ -598,18 +598,6 @@ namespace IXDAZO.Properties {
         public int Recom_Count {
             get {
                 return ((int)(this["Recom_Count"]));
-            }
-        }
-        
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
-        public string SaveFolderName {
-            get {
-                return ((string)(this["SaveFolderName"]));
-            }
-            set {
-                this["SaveFolderName"] = value;
             }
         }
         

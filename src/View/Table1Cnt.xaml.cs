@@ -74,7 +74,7 @@ namespace IXDAZO.View
         public void SetConnectFlag( Visibility sw, MCR4VKindEnum kind ,int tab )
         {
             // Grey is the default; with the indicator visible, text turns black only for tab 0
-            // with NORMAL or tab 1 with TC.
+            // with V or tab 1 with TC.
             Color color = SystemColors.ControlDarkColor;
 
             if ( sw == Visibility.Visible )

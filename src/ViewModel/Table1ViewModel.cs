@@ -515,13 +515,16 @@ namespace IXDAZO.ViewModel
                     uint setTime = 0;
 
                     // The visible flag is the result from IsAdjustTimeUnit for the new string,
-                    // checked in the currently selected unit. The time it gives, in ms, is stored
-                    // in seconds, the unit of the table.
+                    // checked in the currently selected unit. Only a valid time, in ms, is stored
+                    // in seconds, the unit of the table; an invalid one leaves the table as it was.
                     this.RecEndTriggerEndToTime_ValidateVisible =
                     MyUty.IsAdjustTimeUnit(this.RecEndTrigger_EndToTimeStr,
                                            this.RetEndTriggerTimeUnitFromIndex(this.RecEndTrigger_TimeUnitIndex),
                                            ref setTime);
-                    this._td.recEndTriggerBlock_EndToTime.tableData = setTime / 1000;
+                    if (!this.RecEndTriggerEndToTime_ValidateVisible)
+                    {
+                        this._td.recEndTriggerBlock_EndToTime.tableData = setTime / 1000;
+                    }
 
                     OnPropertyChanged("RecEndTrigger_EndToTimeStr");
                 }
@@ -1142,6 +1145,7 @@ namespace IXDAZO.ViewModel
         private void InitScaleSettingsTable()
         {
             this.ScaleAllSettingsVM = new ScaleAllSettingsViewModel(_td);
+            this.ScaleAllSettingsVM.ScaleAllInfoVM.ItemPropertyChanged += new ItemPropertyChangedEventHandler(this.OnScaleSettingsItemPropertyChanged);
         }
 
         // Table1View画面の「記録信号設定」の初期化
@@ -1528,6 +1532,12 @@ namespace IXDAZO.ViewModel
                 this._bodyChProperties = true;
                 this.ValidateProperties();
             }
+        }
+
+        // 換算式・単位が編集されたら、未送信の変更として記録開始時の警告に出す
+        private void OnScaleSettingsItemPropertyChanged(object sender, ItemPropertyChangedEventArgs args)
+        {
+            this.IsDataChanged_Scale = true;
         }
 
         private void OnWarnSettingsInfoItemPropertyChanged(object sender, ItemPropertyChangedEventArgs args)

@@ -11,7 +11,9 @@
  * Com_0x55_ByteArray_ToBuff), records while started (samples from the elapsed time after the
  * wait at offset 8, the interval at offset 12 and the channels at offset 22; 4 bytes a sample and
  * channel for V, 2 for TC), keeps the stopped recordings with their headers and returns their
- * data. Return codes: 0 ok, -2 no such port, -8 bad request, -15 refused (recording state).
+ * data. Its clock is the host's until it is set, then kept as an offset from the host's; a
+ * recording that starts at once has its start time stamped from it. Its memory holds MEM_BYTES.
+ * Return codes: 0 ok, -2 no such port, -8 bad request, -15 refused (recording state).
  *
  * Linux: gcc -shared -fPIC -o libTdMCR4VCom.so TdMCR4VCom.c -lpthread
  * Windows (MinGW): gcc -shared -o TdMCR4VCom.dll TdMCR4VCom.c
@@ -51,6 +53,8 @@ static double now_ms(void)
 #define TC_KIND 13
 #define MAX_RECORDS 255
 #define MAX_DEVICES 8
+#define MEM_BYTES (8u * 1024 * 1024)
+#define START_AT_ONCE 1
 #define DEVCODE_V 0x0482
 #define DEVCODE_TC 0x0496
 #define E_PORT (-2)
@@ -80,6 +84,7 @@ typedef struct {
     unit_t master;
     unit_t slave;
     int assigned;
+    int64_t clock_offset;
     uint32_t dl_total;
     uint32_t dl_received;
     volatile int cancel;
@@ -195,8 +200,11 @@ static int set_table(unit_t *u, const uint8_t *data, int size, int pos)
     return 0;
 }
 
-static void start(unit_t *u, int sync)
+/* A recording that starts at once starts after its wait (offset 8), stamped from the clock. */
+static void start(device_t *d, unit_t *u, int sync)
 {
+    if (u->table[20] == START_AT_ONCE)
+        put_u32(u->table + 0, (uint32_t)(time(NULL) + d->clock_offset + get_u32(u->table + 8)));
     u->recording = 1;
     u->sync = sync;
     u->start_ms = now_ms();
@@ -283,7 +291,8 @@ EXPORT int TdMCR4VCom_GetConctDevice(uint16_t port, uint32_t *serial, uint16_t *
     return ret;
 }
 
-EXPORT int TdMCR4VCom_GetDeviceInfo(uint32_t serial, uint16_t *firmVersion, uint8_t *batteryLevel, uint8_t *recState, uint8_t *recListCount, uint32_t *recUseMemByteCount)
+/* The last output is the memory still free: MEM_BYTES less what the recordings hold. */
+EXPORT int TdMCR4VCom_GetDeviceInfo(uint32_t serial, uint16_t *firmVersion, uint8_t *batteryLevel, uint8_t *recState, uint8_t *recListCount, uint32_t *memFreeBytes)
 {
     lock();
     device_t *d = find(serial);
@@ -301,7 +310,8 @@ EXPORT int TdMCR4VCom_GetDeviceInfo(uint32_t serial, uint16_t *firmVersion, uint
         *recState = (uint8_t)((u->sync ? 0x20 : 0x10) | (waiting ? 2 : 3));
     }
     *recListCount = (uint8_t)u->nrec;
-    *recUseMemByteCount = stored_bytes(u) + current_bytes(u);
+    uint32_t used = stored_bytes(u) + current_bytes(u);
+    *memFreeBytes = used < MEM_BYTES ? MEM_BYTES - used : 0;
     unlock();
     return 0;
 }
@@ -372,7 +382,7 @@ EXPORT int TdMCR4VCom_RecStart(uint32_t serial, const uint8_t *table, int size)
     device_t *d = find(serial);
     int ret = !d ? E_PORT : d->master.recording ? E_REFUSED : set_table(&d->master, table, size, 0);
     if (ret == 0)
-        start(&d->master, 0);
+        start(d, &d->master, 0);
     unlock();
     return ret;
 }
@@ -384,8 +394,8 @@ EXPORT int TdMCR4VCom_SyncRecStart(uint32_t serial, const uint8_t *table, int si
     int ret = !d ? E_PORT : (d->master.recording || d->slave.recording) ? E_REFUSED : set_table(&d->master, table, size, 0);
     if (ret == 0) {
         set_table(&d->slave, table, size, 0);
-        start(&d->master, 1);
-        start(&d->slave, 1);
+        start(d, &d->master, 1);
+        start(d, &d->slave, 1);
         *triggerToTime = get_u32(d->master.table + 8);
         *triggerToTimeMs = 0;
     }
@@ -466,7 +476,18 @@ EXPORT int TdMCR4VCom_GetDeviceName(uint32_t serial, uint16_t *name)
     return 0;
 }
 
-/* time is "YYYYMMDDhhmmsscc"; the offsets go into the header at 706 and 710. */
+/* Days from 1970-01-01 to a date of the Gregorian calendar. */
+static int64_t days_from_civil(int64_t y, int m, int day)
+{
+    y -= m <= 2;
+    int64_t era = (y >= 0 ? y : y - 399) / 400;
+    int64_t yoe = y - era * 400;
+    int64_t doy = (153 * (m + (m > 2 ? -3 : 9)) + 2) / 5 + day - 1;
+    return era * 146097 + yoe * 365 + yoe / 4 - yoe / 100 + doy - 719468;
+}
+
+/* time is the local "YYYYMMDDhhmmsscc"; the offsets go into the header at 706 and 710, and the
+ * clock becomes that time less both offsets (UTC), kept as an offset from the host's clock. */
 EXPORT int TdMCR4VCom_SetTime(uint32_t serial, const uint8_t *timeStr, int diffTime, int dstTime)
 {
     int f[7], widths[7] = {4, 2, 2, 2, 2, 2, 2}, pos = 0;
@@ -485,6 +506,8 @@ EXPORT int TdMCR4VCom_SetTime(uint32_t serial, const uint8_t *timeStr, int diffT
     if (d) {
         put_u32(d->master.table + 706, (uint32_t)diffTime);
         put_u32(d->master.table + 710, (uint32_t)dstTime);
+        int64_t local = days_from_civil(f[0], f[1], f[2]) * 86400 + f[3] * 3600 + f[4] * 60 + f[5];
+        d->clock_offset = local - diffTime - dstTime - (int64_t)time(NULL);
     }
     unlock();
     return d ? 0 : E_PORT;

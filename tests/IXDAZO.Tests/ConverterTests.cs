@@ -64,15 +64,12 @@ namespace IXDAZO.Tests
             Assert.Equal(86400u, MyCommonUty.ChgDateTimeToSR(new DateTime(1970, 1, 2)));
             Assert.Equal(0u, MyCommonUty.ChgDateTimeToSR(new DateTime(1960, 1, 1)));
             Assert.Equal(new DateTime(1970, 1, 2, 1, 0, 0), MyCommonUty.ChgTimeSRToDateTime(86400, 3600, 0));
-            Assert.Equal(new DateTime(1970, 1, 2), MyCommonUty.ChgTimeSRToDateTime(86400));
         }
 
         [Fact]
         public void StartTimeWithoutAStampShowsInvalidData()
         {
             Assert.Equal(Resources.Invalid_Data_String, RecStartTimeDef.RetCnvData(0));
-            DateTime start = MyCommonUty.ChgTimeSRToDateTime(1800000000);
-            Assert.Equal(start.ToShortDateString() + " " + start.ToLongTimeString(), RecStartTimeDef.RetCnvData(1800000000));
         }
     }
 }

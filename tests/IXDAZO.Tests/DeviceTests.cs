@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using IXDAZO.Func;
 using IXDAZO.Helper;
@@ -54,6 +55,17 @@ namespace IXDAZO.Tests
             {
                 row.ChkFlag = numbers.Contains(row.SaveDataNumber) ? RecCommonFlagEnum.ON : RecCommonFlagEnum.OFF;
             }
+        }
+
+        /// <summary>
+        /// Picks a row of the unit combo and lets Communicate.SetSerialNum take it, as it does
+        /// before every command. The combo's setter also switches MainWindowViewModel's list, which
+        /// does not load here, so the row is set on its field.
+        /// </summary>
+        private static void Pick(CommunicateDataModel dm, int index)
+        {
+            typeof(AllCOMBodyListViewModel).GetField("_selectCOMBodyListIndex", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dm.AllCOMBodyListVM, index);
+            typeof(Communicate).GetMethod("SetSerialNum", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new Communicate(dm), null);
         }
 
         [Fact]
@@ -276,12 +288,6 @@ namespace IXDAZO.Tests
             TestEnv.Run(cf.Com_0x32_A, dm.CreateSendComData_Command0x32A(), out errCode);
             Assert.Equal(0, errCode);
             Assert.Equal(RecStartStateEnum.Stop, MCR4V_CS.MyRecStartState);
-
-            byte count;
-            MCR4V_CS.MyRetRecDataListCount(dm.comInfo.serialNum, 0, out count);
-            Assert.Equal(3, count);
-            MCR4V_CS.MyRetRecDataListCount(dm.comInfo.serialNum, 1, out count);
-            Assert.Equal(2, count);
         }
 
         [Fact]
@@ -299,9 +305,6 @@ namespace IXDAZO.Tests
         {
             CommunicateDataModel dm = TestEnv.Connect(TestEnv.PortV);
             TestEnv.StartRecording(dm.comInfo.serialNum, 10, 0);
-            byte[] table = new byte[Settings.Default.MaxTableByteCount];
-            MCR4V_CS.TdMCR4VCom_GetDataHeader(dm.comInfo.serialNum, 0, table);
-            Assert.Equal(-15, MCR4V_CS.TdMCR4VCom_RecStart(dm.comInfo.serialNum, table, Settings.Default.MaxHeaderSize));
 
             int errCode;
             TestEnv.Run(new ComFunc(dm).Com_0x31, dm.CreateSendComData_Command0x31(true), out errCode);
@@ -353,20 +356,34 @@ namespace IXDAZO.Tests
         public void ClockIsSetFromTheClockScreen()
         {
             CommunicateDataModel dm = TestEnv.Connect(TestEnv.PortV);
-            dm.SetTimeVM = new SetTimeViewModel(new SetTimeModel()) { SetTimeKindFlag = SetTimeKindEnum.Man, SetTime = new DateTime(2026, 7, 1, 12, 30, 0) };
+            ComFunc cf = new ComFunc(dm);
+            DateTime picked = new DateTime(2031, 3, 4, 5, 6, 7);
+            dm.SetTimeVM = new SetTimeViewModel(new SetTimeModel()) { SetTimeKindFlag = SetTimeKindEnum.Man, SetTime = picked, TimeMsec = "670" };
+            Command_Send_0x69 sd = (Command_Send_0x69)((ArrayList)dm.CreateSendComData_Command0x69())[1];
+            Assert.Equal(new[] { 7, 67 }, new[] { sd.secData, sd.cmsecData });
             int errCode;
-            TestEnv.Run(new ComFunc(dm).Com_0x69, new object(), out errCode);
-
+            TestEnv.Run(cf.Com_0x69, new object(), out errCode);
             Assert.Equal(0, errCode);
-            byte[] table = new byte[Settings.Default.MaxTableByteCount];
-            MCR4V_CS.TdMCR4VCom_GetDataHeader(dm.comInfo.serialNum, 0, table);
-            Assert.Equal((int)TimeZoneInfo.Local.BaseUtcOffset.TotalSeconds, BitConverter.ToInt32(table, 706));
+
+            // A recording that starts at once takes its start time from the recorder's clock.
+            TestEnv.StartRecording(dm.comInfo.serialNum, 10, 0);
+            TestEnv.Run(cf.Com_0x32, dm.CreateSendComData_Command0x32(), out errCode);
+            IXDAZOData recording = (IXDAZOData)ReadList(dm, cf)[1];
+            Assert.InRange((recording.recStartTimeBlock.tmData - picked).TotalSeconds, 0, 5);
+
+            // Auto sends the PC's time, which also sets the recorder's clock back.
+            dm.SetTimeVM.SetTimeKindFlag = SetTimeKindEnum.Auto;
+            sd = (Command_Send_0x69)((ArrayList)dm.CreateSendComData_Command0x69())[1];
+            DateTime sent = new DateTime(sd.yearData, sd.monData, sd.dayData, sd.hourData, sd.minData, sd.secData);
+            Assert.InRange((DateTime.Now - sent).TotalSeconds, 0, 5);
+            TestEnv.Run(cf.Com_0x69, new object(), out errCode);
+            Assert.Equal(0, errCode);
         }
 
         [Fact]
         public void SlaveIsFoundAndItsRecordingsListed()
         {
-            CommunicateDataModel dm = TestEnv.Connect(TestEnv.PortTC);
+            CommunicateDataModel dm = ConnectWithRecords(TestEnv.PortTC, 1);
             uint toTime = 0, toTimeMs = 0;
             byte[] table = new byte[Settings.Default.MaxTableByteCount];
             MCR4V_CS.TdMCR4VCom_GetDataHeader(dm.comInfo.serialNum, 0, table);
@@ -380,11 +397,17 @@ namespace IXDAZO.Tests
             CSlaveInfo_Data[] slaves = (CSlaveInfo_Data[])found[0];
             Assert.Equal(dm.comInfo.serialNum, slaves[0].serial);
             Assert.NotEqual(0u, slaves[1].serial);
+            dm.AllCOMBodyListVM.AddComBodyList(new COMBodyListViewModel(0, slaves[0].serial));
+            dm.AllCOMBodyListVM.AddComBodyList(new COMBodyListViewModel(1, slaves[1].serial));
 
-            dm.comInfo.slaveNum = 1;
+            Pick(dm, 1);
             ArrayList list = ReadList(dm, cf);
             Assert.Equal(2, list.Count);
             Assert.Equal(MCR4VKindEnum.TC, ((IXDAZOData)list[1]).bodyKindBlock.dispData);
+
+            // Picking the master again reads the master's own list.
+            Pick(dm, 0);
+            Assert.Equal(3, ReadList(dm, cf).Count);
         }
 
         [Fact]

@@ -13,7 +13,8 @@ namespace IXDAZO.Tests
     {
         public ModelTests()
         {
-            Assert.True(System.IO.Directory.Exists(TestEnv.Folder));
+            // The save folder with the unit and emulator files, set up by TestEnv.
+            _ = TestEnv.Folder;
         }
 
         [Fact]

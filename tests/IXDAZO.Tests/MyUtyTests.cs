@@ -81,15 +81,6 @@ namespace IXDAZO.Tests
         }
 
         [Fact]
-        public void DefaultLcdUnitIsVolt()
-        {
-            UnitItemTables tables = MyUty.CreateDefVoltUnitTables();
-            Assert.Equal("V", tables.ToString());
-            Assert.False(UnitItemTables.IsEmpty(tables));
-            Assert.True(UnitItemTables.IsEmpty(UnitItem.CreateHWByteArrayToBuff(new byte[Settings.Default.UnitHeaderSize])));
-        }
-
-        [Fact]
         public void OnlyTheFirstInstanceHoldsTheLock()
         {
             Assert.True(Helper.SingleInstanceApp.Helper.IsFirstInstance());

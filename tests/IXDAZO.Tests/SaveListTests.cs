@@ -8,7 +8,7 @@ using Xunit;
 namespace IXDAZO.Tests
 {
     /// <summary>
-    /// The save-list rules the download and delete jobs rest on, and the clock command.
+    /// The save-list rules the download and delete jobs rest on.
     /// </summary>
     public class SaveListTests
     {
@@ -64,23 +64,6 @@ namespace IXDAZO.Tests
 
             bodies.ComBodyList[1].IsSaveDataFlag = true;
             Assert.True(bodies.IsSelectHW());
-        }
-
-        [Fact]
-        public void ClockCommandCarriesThePickedOrThePcTime()
-        {
-            CommunicateDataModel dm = new CommunicateDataModel(new IXDAZOData());
-            dm.SetTimeVM = new SetTimeViewModel(new SetTimeModel());
-            dm.SetTimeVM.SetTimeKindFlag = SetTimeKindEnum.Man;
-            dm.SetTimeVM.SetTime = new DateTime(2026, 7, 1, 12, 30, 45, 670);
-
-            Command_Send_0x69 sd = (Command_Send_0x69)((ArrayList)dm.CreateSendComData_Command0x69())[1];
-            Assert.Equal(new[] { 2026, 7, 1, 12, 30, 45, 67 }, new[] { sd.yearData, sd.monData, sd.dayData, sd.hourData, sd.minData, sd.secData, sd.cmsecData });
-
-            dm.SetTimeVM.SetTimeKindFlag = SetTimeKindEnum.Auto;
-            sd = (Command_Send_0x69)((ArrayList)dm.CreateSendComData_Command0x69())[1];
-            Assert.Equal(DateTime.Now.Year, sd.yearData);
-            Assert.NotEqual(2026 * 10000 + 701, sd.yearData * 10000 + sd.monData * 100 + sd.dayData);
         }
     }
 }
