@@ -802,6 +802,7 @@ namespace IXDAZO
                                         scaleCh.SelectCombLCDString.Add(new UnitItemTable());
                                     }
                                     scaleCh.SelectCombLCDString[scaleCh.UnitSettingsVM.UnitItemLCDVM.SelectUnitNum].ClearItemTable();
+                                    vw.Table1CntVM.IsDataChanged_Scale = true;
                                     break;
                                 }
                             }
@@ -850,6 +851,7 @@ namespace IXDAZO
                                     }
                                     // Only the first character of the composition is stored.
                                     scaleCh.SelectCombLCDString[scaleCh.UnitSettingsVM.UnitItemLCDVM.SelectUnitNum].SetItemTable(e.Text[0]);
+                                    vw.Table1CntVM.IsDataChanged_Scale = true;
                                     break;
                                 }
                             }
