@@ -162,7 +162,11 @@ namespace IXDAZO.Func
         private void EndDownloadTimer()
         {
             // Always shows 100 percent and clears the labels, whether the download finished,
-            // failed or was cancelled.
+            // failed or was cancelled. A cancel before the first record started has no timer.
+            if (_timer == null)
+            {
+                return;
+            }
             _timer.Stop();
             _comDataMdl_DL.ProgressData = 100;
             _comDataMdl_DL.DownloadNumStr = string.Empty;
@@ -259,10 +263,9 @@ namespace IXDAZO.Func
                     Com_0x55_ByteArray_ToBuff(compData, ref ixdazoData);
                     tdList.Add(ixdazoData);
                     comDM.DownloadNumLabel = Resources.DownloadMes;
-                    // Percent of headers read so far. Example: allCount 4 gives 25, 50, 75 and 100
-                    // after the first four headers. A result of 0 is raised to 1 so the bar
-                    // visibly moves.
-                    int pNow = (int)((100 * (++readEnd)) / (double)allCount);
+                    // Percent of the allCount + 1 headers read so far. Example: allCount 3 gives 25,
+                    // 50, 75 and 100. A result of 0 is raised to 1 so the bar visibly moves.
+                    int pNow = (int)((100 * (++readEnd)) / (double)(allCount + 1));
                     if (pNow == 0)
                     {
                         pNow = 1;
@@ -362,6 +365,8 @@ namespace IXDAZO.Func
                     (CommunicateDataModel)((System.Collections.ArrayList)setData)[0];
                 comDM.IsStartCom0x21Flag = true;
                 int readEnd = 0;
+                bool isAllSucess = true;
+                int failErrCode = 0;
                 Command_Recv_0x21 sd = new Command_Recv_0x21();
 
                 bool isCheckFlag = CheckHWSaveListCount(ref errCode);
@@ -495,7 +500,7 @@ namespace IXDAZO.Func
                                                 // Record 0 with no data is an error only when it is
                                                 // the single checked record; among several checked
                                                 // records it is skipped quietly.
-                                                if (RetCheckedSaveDataCount(comDM) == 1)    //チェックされたものが一個だけ
+                                                if (RetCheckedSaveDataCount(comDM, prtNum) == 1)    //チェックされたものが一個だけ
                                                 {
                                                     isSucess = false;
                                                     errCode = Settings.Default.ErrCode_NoDlData;
@@ -513,6 +518,17 @@ namespace IXDAZO.Func
                                             }
                                         }
                                     }
+                                    else if (comInfo.slaveNum != 0)
+                                    {
+                                        //アンアサイン
+                                        MCR4V_CS.MyTdMCR4VCom_AssignSlave_Unlock(_comInfo.serialNum, (uint)comInfo.slaveNum);
+                                    }
+                                    // The first failed record decides the result and its error code.
+                                    if (!isSucess && isAllSucess)
+                                    {
+                                        isAllSucess = false;
+                                        failErrCode = errCode;
+                                    }
                                 }
                                 ++readEnd;
                             }
@@ -520,18 +536,20 @@ namespace IXDAZO.Func
                         }
                     }
                 }
+                if (!isAllSucess)
+                {
+                    isSucess = false;
+                    errCode = failErrCode;
+                }
             }
-            // Reflects only the last record attempted, because isSucess is overwritten for each
-            // record.
             return isSucess;
         }
 
-        private int RetCheckedSaveDataCount(CommunicateDataModel comDM)
+        private int RetCheckedSaveDataCount(CommunicateDataModel comDM, int prtNum)
         {
             int cnt = 0;
-            // Counts the checked rows of the list at index _comInfo.slaveNum, not the list
-            // currently being downloaded.
-            foreach (SaveDataListModel sdlm in comDM.AllSaveDataListVM[_comInfo.slaveNum].SaveDataLists)
+            // Counts the checked rows of the list currently being downloaded.
+            foreach (SaveDataListModel sdlm in comDM.AllSaveDataListVM[prtNum].SaveDataLists)
             {
                 if (sdlm.ChkFlag == RecCommonFlagEnum.ON)
                 {
@@ -640,9 +658,9 @@ namespace IXDAZO.Func
                                 for (reCnt = 0; reCnt < Settings.Default.Recom_Count; reCnt++)
                                 {
                                     errCode = MCR4V_CS.TdMCR4VCom_RecStart(_comInfo.serialNum, sendData, sendData.Length);
-                                    // Retries only when the result is -15; success or any other
-                                    // error ends the loop at once.
-                                    if (errCode == 0 || errCode != -15)
+                                    // Success or the device's refusal (-15) ends the loop; other
+                                    // errors are retried.
+                                    if (errCode == 0 || errCode == -15)
                                     {
                                         break;
                                     }
@@ -1460,6 +1478,10 @@ namespace IXDAZO.Func
                             }
                             Thread.Sleep(100);
                         }
+                    }
+                    else
+                    {
+                        errCode = Settings.Default.ErrCode_NoMes;
                     }
                 }
                 isSucess = errCode == 0;

@@ -53,6 +53,10 @@ namespace IXDAZO.Func
         {
             _bw.WorkerReportsProgress = true;
             _bw.WorkerSupportsCancellation = true;
+            // Each start calls this again, so the handlers are taken off before they are added.
+            _bw.DoWork -= bw_DoWork;
+            _bw.ProgressChanged -= bw_ProgressChanged;
+            _bw.RunWorkerCompleted -= bw_RunWorkerCompleted;
             _bw.DoWork += new DoWorkEventHandler(bw_DoWork);
             _bw.ProgressChanged += new ProgressChangedEventHandler(bw_ProgressChanged);
             _bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_RunWorkerCompleted);
@@ -200,7 +204,7 @@ namespace IXDAZO.Func
         /// <returns></returns>
         public bool ComStart_RecStart(uint comID, bool chgFlag_warn)
         {
-            bool ret = false;
+            bool ret = true;
 
             _comID = comID;
             _sData = _comModel.CreateSendComData_Command0x31(chgFlag_warn);
@@ -222,7 +226,7 @@ namespace IXDAZO.Func
 
         public bool ComStart_0x54(uint comID, bool chgFlag_warn)
         {
-            bool ret = false;
+            bool ret = true;
 
             _comID = comID;
             _sData = _comModel.CreateSendComData_Command0x54(chgFlag_warn);
@@ -556,20 +560,26 @@ namespace IXDAZO.Func
                     // ファイル保存作成
                     if (idx < 10000)	// ファイル作成できた場合
                     {
+                        bool saved = false;
                         // 保存ファイルの作成
                         if (tdData.bodyKindBlock.dispData == MCR4VKindEnum.V)
                         {
                             FileR4V fileR4V = new FileR4V(savePath + "\\" + name);
-                            saveResultList.Add(fileR4V.MyCreateFile(blockHeader, blockData));
+                            saved = fileR4V.MyCreateFile(blockHeader, blockData);
                         }
                         else if (tdData.bodyKindBlock.dispData == MCR4VKindEnum.TC)
                         {
                             FileR4T fileR4T = new FileR4T(savePath + "\\" + name);
-                            saveResultList.Add(fileR4T.MyCreateFile(blockHeader, blockData));
+                            saved = fileR4T.MyCreateFile(blockHeader, blockData);
                         }
+                        saveResultList.Add(saved);
 
                         // ダウンロードリストにファイル情報を一時保存
-                        fileInfoList.Add(new dlFileListModel() { SrNumber = blockSerialNum, FileNumber = blockNum, PathName = savePath, FileName = name, SelectFlag = true });
+                        // Only a block whose file was written is listed.
+                        if (saved)
+                        {
+                            fileInfoList.Add(new dlFileListModel() { SrNumber = blockSerialNum, FileNumber = blockNum, PathName = savePath, FileName = name, SelectFlag = true });
+                        }
                     }
                 }
             }
@@ -715,12 +725,17 @@ namespace IXDAZO.Func
                                 ++cnt;
                             }
                         }
+                        // A start-up port that did not answer leaves nothing selected.
+                        if (cnt == comCount)
+                        {
+                            setport = 0;
+                        }
                         flgComportWin = false;
 
                     }
                 }
-                // setport stays 0 when no port answered. Nothing is selected then, and strport is
-                // still empty.
+                // setport is 0 when no port answered, or when the dialog was closed and the start-up
+                // port did not answer. Nothing is selected then.
                 if (setport > 0)
                 {
                     // Drops the trailing comma from the port list, so "1,3," becomes "1,3".

@@ -41,7 +41,11 @@ namespace IXDAZO.Helper
 
         public Com_Wrapper()
         {
-            GLOBAL.myLock = new object();
+            // Created once, so every scan locks the same object.
+            if (GLOBAL.myLock == null)
+            {
+                GLOBAL.myLock = new object();
+            }
         }
 
         /// <summary>
@@ -95,6 +99,8 @@ namespace IXDAZO.Helper
             IntPtr MarshalDi = Marshal.AllocHGlobal(size);
             Marshal.StructureToPtr(di, MarshalDi, true);
             Win32.RegisterDeviceNotification(Handle, MarshalDi, 0);
+            // The filter is only read during the call.
+            Marshal.FreeHGlobal(MarshalDi);
         }
 
         //変更修正ここから

@@ -280,7 +280,7 @@ namespace IXDAZO.Helper
                 {
                     break;
                 }
-                else
+                else if (cnt > 0)
                 {
                     cnt++;
                 }

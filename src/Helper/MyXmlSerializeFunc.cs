@@ -60,28 +60,30 @@ namespace IXDAZO.Helper
       }
 
       /// <summary>
-      /// Any failure while writing is swallowed, so the caller gets no sign that the save did not
-      /// happen.
+      /// Returns false when the file could not be written.
       /// </summary>
-      public void SetXMLObject(MyType t)
+      public bool SetXMLObject(MyType t)
       {
          try
          {
             System.Xml.Serialization.XmlSerializer serializer =
               new System.Xml.Serialization.XmlSerializer(typeof(MyType));
             // FileMode.Create truncates an existing file before the new XML is written.
-            System.IO.Stream writer = new System.IO.FileStream(_filename, System.IO.FileMode.Create);
-            System.Xml.XmlWriter x_writer =
-                 (new System.Xml.XmlTextWriter(writer, Encoding.UTF8));
+            using (System.IO.Stream writer = new System.IO.FileStream(_filename, System.IO.FileMode.Create))
+            {
+               System.Xml.XmlWriter x_writer =
+                    (new System.Xml.XmlTextWriter(writer, Encoding.UTF8));
 
-            serializer.Serialize(x_writer, t);
-            // Closing the XmlTextWriter also closes the underlying FileStream; the stream stays
-            // open if Serialize throws.
-            x_writer.Close();            
+               serializer.Serialize(x_writer, t);
+               // Closing the XmlTextWriter also closes the underlying FileStream; the using
+               // block closes it when Serialize throws.
+               x_writer.Close();
+            }
+            return true;
          }
          catch
          {
-
+            return false;
          }
       }
 

@@ -70,6 +70,18 @@ namespace IXDAZO.Helper
         }
         
         /// <summary>
+        /// Clear raises Reset without OldItems, so the items are unsubscribed here first.
+        /// </summary>
+        protected override void ClearItems()
+        {
+            foreach (T item in this)
+            {
+                item.PropertyChanged -= this.OnItemPropertyChanged;
+            }
+            base.ClearItems();
+        }
+
+        /// <summary>
         /// Raises the ItemPropertyChanged event. 
         /// </summary> 
         ///<param name="sender">target item</param> 

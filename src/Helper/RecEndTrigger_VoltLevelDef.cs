@@ -41,6 +41,16 @@ namespace IXDAZO.Helper
                     }
                     // For example, "1.5" with unitFlag 1 becomes 1500.0.
                     d *= Math.Pow(10.0, digit);
+                    // A product such as 1004.9999999 is moved a tiny amount away from zero, as in
+                    // RecCommonLimitDef, so the cast does not drop it one unit.
+                    if(d > 0)
+                    {
+                        d += 0.000001;
+                    }
+                    else if(d < 0)
+                    {
+                        d -= 0.000001;
+                    }
                 }
                     
                 // The cast truncates toward zero, so 1.2345 with unitFlag 1 gives 1234. Unparsable

@@ -13,7 +13,7 @@ namespace IXDAZO.Helper
 
         public static uint RetCnvData(string s)
         {
-            return Convert.ToUInt32(s);
+            return Convert.ToUInt32(s, 16);
         }
     }
 }

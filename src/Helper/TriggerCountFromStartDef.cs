@@ -8,7 +8,7 @@ namespace IXDAZO.Helper
         //記録スタートからトリガーした回数変換
         public static string RetCnvData(Byte[] d)
         {
-            return (d.ToString());
+            return (System.Text.Encoding.ASCII.GetString(d));
         }
 
         /// <summary>

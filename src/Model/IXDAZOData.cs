@@ -71,8 +71,8 @@ namespace IXDAZO.Model
       public RecvAllByteCountBlock recvAllByteCountBlock;
 
       /// <summary>
-      /// Fixed 384-byte buffer; no constructor or SetAllData touches it, so each instance keeps its
-      /// own zero-filled array unless code elsewhere writes into it.
+      /// Fixed 384-byte buffer; no constructor touches it, so each instance keeps its own
+      /// zero-filled array unless SetAllData or code elsewhere writes into it.
       /// </summary>
       public byte[] AdjustmentInfoTC = new byte[384];
         
@@ -166,8 +166,7 @@ namespace IXDAZO.Model
          recChBlock = new RecChBlock();
          bodyKindBlock = new BodyKindBlock();
          recVKindBlock_InstOrAvr = new RecVKindBlock_InstOrAvr();
-         // recVKindBlock_Avr and recEndTriggerBlock_EndToTimeUnitIndex are not created in this
-         // constructor, so both stay null after it runs.
+         recVKindBlock_Avr = new RecVKindBlock_Avr();
          recVKindBlock_Sync = new RecVKindBlock_SyncOrASync();
          recVKindBlock_MasterOrSlave = new RecVKindBlock_MasterOrSlave();
 
@@ -177,6 +176,7 @@ namespace IXDAZO.Model
          recEndTriggerBlock_Flag = new RecEndTriggerBlock_Flag();
          recEndTriggerBlock_Slope = new RecEndTriggerBlock_Slope();
          recEndTriggerBlock_EndToTime = new RecEndTriggerBlock_EndToTime();
+         recEndTriggerBlock_EndToTimeUnitIndex = new RecEndTriggerBlock_EndToTimeUnitIndex();
          recEndTriggerBlock_VoltLevel = new RecEndTriggerBlock_VoltLevel();
          recEndTriggerBlock_VoltLevelIndex = new RecEndTriggerBlock_VoltLevelIndex();
          recFreqFilterBlock = new RecFreqFilterBlock();
@@ -226,13 +226,12 @@ namespace IXDAZO.Model
       /// </summary>
       public void SetAllData(IXDAZOData source)
       {
-         // AdjustmentInfoTC and recAvrIntervalBlock are not assigned here and keep this object's
-         // own values.
          recStartTimeBlock = source.recStartTimeBlock;
          recStartTimeUTCOffset  = source.recStartTimeUTCOffset;
          recStartTimeSummerTime = source.recStartTimeSummerTime;
          recStartToTimeBlock = source.recStartToTimeBlock;
          recIntervalBlock = source.recIntervalBlock;
+         recAvrIntervalBlock = source.recAvrIntervalBlock;
          recStartKindBlock = source.recStartKindBlock;
          recModeBlock = source.recModeBlock;
          recChBlock = source.recChBlock;
@@ -296,6 +295,7 @@ namespace IXDAZO.Model
          recvAllByteCountBlock = source.recvAllByteCountBlock;
 
          startDetailBlock = source.startDetailBlock;
+         AdjustmentInfoTC = source.AdjustmentInfoTC;
       }
    }
 }

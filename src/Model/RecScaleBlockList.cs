@@ -45,8 +45,7 @@ namespace IXDAZO.Model
         public OneRecScaleBlockList[] array = new OneRecScaleBlockList[IXDAZO.Properties.Settings.Default.ChCount];
 
         /// <summary>
-        /// efNumber is not copied here, so each copied entry keeps 0. d must have at least ChCount
-        /// filled entries.
+        /// d must have at least ChCount filled entries.
         /// </summary>
         public RecScaleBlockList(RecScaleBlockList d)
         {
@@ -55,6 +54,7 @@ namespace IXDAZO.Model
                 this.array[i].recScaleSlopeBlock = new RecScaleSlopeBlock(d.array[i].recScaleSlopeBlock);
                 this.array[i].recScaleOffsetBlock = new RecScaleOffsetBlock(d.array[i].recScaleOffsetBlock);
                 this.array[i].recScaleChangeFlagBlock = new RecScaleChangeFlagBlock(d.array[i].recScaleChangeFlagBlock);
+                this.array[i].efNumber = d.array[i].efNumber;
             }
         }
 

@@ -381,7 +381,7 @@ namespace IXDAZO.Model
         {
             // The value is converted to seconds before the 10-day limit check; for example 240
             // hours gives 864000 seconds and passes, while 241 hours fails.
-            int val = iVal;
+            long val = iVal;
 
             if (this.RecEndTrigger_TimeUnitIndex == RecEndTrigger_Unit_Enum.min)
             {
@@ -394,8 +394,8 @@ namespace IXDAZO.Model
                 val *= (60*60);
             }
 
-            // The upper limit is 864000 seconds; int multiplication can overflow for very large
-            // minute or hour inputs and wrap to a negative value, which this check then rejects.
+            // The upper limit is 864000 seconds; the product is taken in long, so a very large
+            // minute or hour input cannot wrap into the range.
             if (val <= 0 || val > (24*60*60*10) ) // 24時間*10(10日間)
             {
                 return false;

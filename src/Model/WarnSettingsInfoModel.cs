@@ -197,9 +197,8 @@ namespace IXDAZO.Model
             {
                 if (_warnJudgeSpanStr != value)
                 {
-                    // The millisecond value is computed with the unit selected at this moment.
-                    // Selecting another unit afterwards updates only warnJudgeTimeUnitBlock, not
-                    // this stored value.
+                    // The millisecond value is computed with the unit selected at this moment, and
+                    // again when another unit is selected.
                     _warnJudgeSpanStr = value;
                     _tdData.warnJudgeBlockList.array[_chnum].recWarnJudgeSpanBlock.tableData
                         = MyUty.RetMiliSecTime(WarnJudgeSpanStr,SelectedWarnJudgeTimeUnit); // ms(ﾐﾘ秒)で格納
@@ -255,6 +254,11 @@ namespace IXDAZO.Model
                 {
                     _selectedWarnJudgeTimeUnit = value;
                     _tdData.warnJudgeBlockList.array[_chnum].warnJudgeTimeUnitBlock.SetCnvData(value);
+                    if (_warnJudgeSpanStr != null)
+                    {
+                        _tdData.warnJudgeBlockList.array[_chnum].recWarnJudgeSpanBlock.tableData
+                            = MyUty.RetMiliSecTime(_warnJudgeSpanStr, value); // ms(ﾐﾘ秒)で格納
+                    }
                 }
                 else
                 {

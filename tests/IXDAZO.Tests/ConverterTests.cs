@@ -37,6 +37,7 @@ namespace IXDAZO.Tests
             Assert.Equal(1500, RecEndTrigger_VoltLevelDef.RetCnvData("1.5", 1));
             Assert.Equal(1500000, RecEndTrigger_VoltLevelDef.RetCnvData("1.5", 2));
             Assert.Equal(15, RecEndTrigger_VoltLevelDef.RetCnvData("15", 0));
+            Assert.Equal(1005, RecEndTrigger_VoltLevelDef.RetCnvData("1.005", 1));
         }
 
         [Fact]

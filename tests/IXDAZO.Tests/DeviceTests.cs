@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -72,8 +73,14 @@ namespace IXDAZO.Tests
         public void ListReadsEveryStoredRecordAfterTheCurrentOne()
         {
             CommunicateDataModel dm = ConnectWithRecords(TestEnv.PortV, 2);
-            ArrayList list = ReadList(dm, new ComFunc(dm));
+            BackgroundWorker bw = new BackgroundWorker() { WorkerReportsProgress = true };
+            List<int> progress = new List<int>();
+            bw.ProgressChanged += (s, e) => progress.Add(e.ProgressPercentage);
+            int errCode;
+            ArrayList list = TestEnv.Run(new ComFunc(dm).Com_0x20, dm.CreateSendComData_Command0x20_All(), out errCode, bw);
 
+            Assert.Equal(0, errCode);
+            Assert.Equal(100, progress.Max());
             Assert.Equal(3, list.Count);
             Assert.Equal(0u, ((IXDAZOData)list[0]).recvByteCountBlock.tableData);
             Assert.True(((IXDAZOData)list[1]).recvByteCountBlock.tableData > 0);
@@ -134,6 +141,38 @@ namespace IXDAZO.Tests
             TestEnv.Run(cf.Com_0x21, dm.CreateSendComData_DownloadData(), out errCode);
 
             Assert.Equal(Settings.Default.ErrCode_NoDlData, errCode);
+        }
+
+        [Fact]
+        public void DownloadReportsAnEarlierRecordingWithoutData()
+        {
+            CommunicateDataModel dm = ConnectWithRecords(TestEnv.PortV, 1);
+            TestEnv.StartRecording(dm.comInfo.serialNum, 1000, 3600);
+            MCR4V_CS.TdMCR4VCom_RecStop(dm.comInfo.serialNum, 5000);
+            ComFunc cf = new ComFunc(dm);
+            ReadList(dm, cf);
+            Check(dm, 1, 2);
+
+            int errCode;
+            TestEnv.Run(cf.Com_0x21, dm.CreateSendComData_DownloadData(), out errCode);
+
+            Assert.Equal(Settings.Default.ErrCode_NoDlData, errCode);
+        }
+
+        [Fact]
+        public void DownloadCancelledBeforeTheFirstRecordingEndsQuietly()
+        {
+            CommunicateDataModel dm = ConnectWithRecords(TestEnv.PortV, 1);
+            ComFunc cf = new ComFunc(dm);
+            ReadList(dm, cf);
+            Check(dm, 1);
+            BackgroundWorker bw = new BackgroundWorker() { WorkerSupportsCancellation = true };
+            bw.CancelAsync();
+
+            int errCode;
+            ArrayList result = TestEnv.Run(cf.Com_0x21, dm.CreateSendComData_DownloadData(), out errCode, bw);
+
+            Assert.Empty(((Command_Recv_0x21)result[0]).gDatas);
         }
 
         [Fact]

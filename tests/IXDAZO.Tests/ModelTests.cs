@@ -23,6 +23,7 @@ namespace IXDAZO.Tests
             IXDAZOData td = new IXDAZOData();
             td.recStartTimeBlock.SetCnvData(1800000000u, 0, 0);
             td.recIntervalBlock.SetCnvData(500);
+            td.recAvrIntervalBlock.SetCnvData(100);
             td.recChFlagBlockList.array[2].SetCnvData(RecCommonFlagEnum.ON);
             td.recChNameBlockList.array[1].SetCnvData("Outlet");
             td.warnJudgeBlockList.array[3].recULimitBlock.SetCnvData("2.5");
@@ -36,6 +37,7 @@ namespace IXDAZO.Tests
 
             Assert.Equal(1800000000u, back.recStartTimeBlock.tableData);
             Assert.Equal(500, back.recIntervalBlock.tableData);
+            Assert.Equal(100, back.recAvrIntervalBlock.tableData);
             Assert.Equal(RecCommonFlagEnum.ON, back.recChFlagBlockList.array[2].dispData);
             Assert.Equal("Outlet", back.recChNameBlockList.array[1].dispData);
             Assert.Equal(2500000, back.warnJudgeBlockList.array[3].recULimitBlock.tableData2);

@@ -71,6 +71,7 @@ namespace IXDAZO.Tests
         {
             Assert.Equal("2.1235", MyUty.AdjustScaleString("2.123456", 5));
             Assert.Equal("abc", MyUty.AdjustScaleString("abc", 5));
+            Assert.Equal("12345.678", MyCommonUty.CutDecimalPoint("12345.6789"));
             Assert.Equal("0.5", MyUty.MyDoubleToString(0.5, 5));
 
             RecCommonFlagEnum flag = RecCommonFlagEnum.ON;

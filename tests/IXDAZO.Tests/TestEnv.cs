@@ -88,13 +88,14 @@ namespace IXDAZO.Tests
         }
 
         /// <summary>
-        /// Runs a command the way Communicate's worker does and returns its result list.
+        /// Runs a command the way Communicate's worker does, on the given worker or a new one, and
+        /// returns its result list.
         /// </summary>
-        public static ArrayList Run(ComMethod method, object setData, out int errCode)
+        public static ArrayList Run(ComMethod method, object setData, out int errCode, BackgroundWorker bw = null)
         {
             object getData = new ArrayList();
             errCode = 0;
-            BackgroundWorker bw = new BackgroundWorker() { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+            bw = bw ?? new BackgroundWorker() { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
             method(setData, ref getData, ref errCode, bw);
             return (ArrayList)getData;
         }
