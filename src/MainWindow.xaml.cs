@@ -795,11 +795,14 @@ namespace IXDAZO
                                 if (flagIndex++ == vm.SelectedChNum)
                                 {
                                     // An empty table gets one blank entry first so that index 0
-                                    // exists. A SelectUnitNum of 1 or more on a one-entry table
-                                    // still throws.
+                                    // exists. A slot beyond the table drops the key.
                                     if (scaleCh.SelectCombLCDString.Count == 0)
                                     {
                                         scaleCh.SelectCombLCDString.Add(new UnitItemTable());
+                                    }
+                                    if (scaleCh.SelectCombLCDString.Count <= scaleCh.UnitSettingsVM.UnitItemLCDVM.SelectUnitNum)
+                                    {
+                                        break;
                                     }
                                     scaleCh.SelectCombLCDString[scaleCh.UnitSettingsVM.UnitItemLCDVM.SelectUnitNum].ClearItemTable();
                                     vw.Table1CntVM.IsDataChanged_Scale = true;

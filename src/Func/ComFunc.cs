@@ -399,7 +399,8 @@ namespace IXDAZO.Func
                                     {
                                         // A linked unit is reached through the master's serial
                                         // number. It has to be assigned first, and it is released
-                                        // after the download or when the record is empty.
+                                        // after the download, when the record is empty or when its
+                                        // header can't be read.
                                         if (comInfo.slaveNum == 0)
                                         {
                                             errCode = MCR4V_CS.TdMCR4VCom_GetDataHeader(_comInfo.serialNum, sdlm.SaveDataNumber, compData);
@@ -731,8 +732,8 @@ namespace IXDAZO.Func
                                 for (reCnt = 0; reCnt < Settings.Default.Recom_Count; reCnt++)
                                 {
                                     errCode = MCR4V_CS.TdMCR4VCom_SyncRecStart(_comInfo.serialNum, sendData, Settings.Default.MaxHeaderSize, ref iTriggerToTime, ref iTriggerToTimeMs, 3000);
-                                    // Opposite of the plain start: here 0 or -15 ends the loop and
-                                    // every other error is retried.
+                                    // As in the plain start, 0 or -15 ends the loop and every
+                                    // other error is retried.
                                     if (errCode == 0 || errCode == -15)
                                     {
                                         break;

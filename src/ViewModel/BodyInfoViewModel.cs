@@ -331,11 +331,11 @@ namespace IXDAZO.ViewModel
             stateVal &= 0xf0;
             if (stateVal == Settings.Default.RecState_Sync)
             {
-                _retStr = Properties.Resources.Rec_Single;
+                _retStr = Properties.Resources.Rec_Sync;
             }
             else if (stateVal == Settings.Default.RecState_Async)
             {
-                _retStr = Properties.Resources.Rec_Sync;
+                _retStr = Properties.Resources.Rec_Single;
             }
 
             return _retStr;

@@ -290,7 +290,7 @@ namespace IXDAZO.ViewModel
              Scale_Pos_To_2 = "0";
              SelectedEffectiveNumber = Properties.Settings.Default.MaxEffective_Number - 1;
          }
-         ChNumStr = "Ch.1";
+         ChNumStr = "Ch." + (_chnum + 1);
       }
 
       public void OnAllScalePropertyChanged()

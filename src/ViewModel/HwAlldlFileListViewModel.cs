@@ -139,6 +139,7 @@ namespace IXDAZO.ViewModel
                 return false;
             }
             string strvalue = (string)k.GetValue("");
+            k.Close();
             // Strips the " %1" placeholder so the file list can be passed as arguments instead.
             strvalue = strvalue.Replace(" %1", "");
 
@@ -179,7 +180,12 @@ namespace IXDAZO.ViewModel
             // allowed.
             bwr.RunWorkerCompleted += new RunWorkerCompletedEventHandler( (s, e) =>
             {
-                if (!prsErrFlag)
+                // A viewer that could not be started is reported as such, not as a file count.
+                if (e.Error != null)
+                {
+                    MessageBox.Show(Messages.OpenGraph_Failed_Mes, Messages.MsgTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk, MessageBoxResult.OK);
+                }
+                else if (!prsErrFlag)
                 {
                     MessageBox.Show(Messages.OpenGraphFileCount_Error, Messages.MsgTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 }

@@ -1720,7 +1720,7 @@ namespace IXDAZO.ViewModel
 			{
 				if (MakeCofirm_DelData(tblMdls))
 				{
-					if (_communicateDM.AllSaveDataListVM[0].IsSelectSaveList())
+					if (_communicateDM.AllSaveDataListVM[_communicateDM.comInfo.slaveNum].IsSelectSaveList())
 					{
 						Communicate com = new Communicate((CommunicateDataModel)param);
 						com.ComStart(Properties.Settings.Default.ComID_0x68);

@@ -79,7 +79,7 @@ namespace IXDAZO.ViewModel
                 {
                     _onePropertiesValid = value;
                     //同じモデルビュークラスを利用、かつモデルバインドは以下をマルチでバインドしているので
-                    OnPropertyChanged("OneProperitesValid");
+                    OnPropertyChanged("OnePropertiesValid");
                 }
             }
         }

@@ -559,9 +559,9 @@ namespace IXDAZO.ViewModel
             {
                 if (this._table1Model.RecEndTrigger_TimeUnitIndex != value)
                 {
-                    // The time string is converted only when it exists. The model unit is set
-                    // before the converted string is assigned, because that setter validates the
-                    // string against the new unit.
+                    // The time string is converted only when it exists; without it only the model
+                    // unit is set. The model unit is set before the converted string is assigned,
+                    // because that setter validates the string against the new unit.
                     if (this.RecEndTrigger_EndToTimeStr != null)
                     {
                         string before_index = RetEndTriggerTimeUnitFromIndex(this._table1Model.RecEndTrigger_TimeUnitIndex);
@@ -572,6 +572,10 @@ namespace IXDAZO.ViewModel
                                                     this.RecEndTrigger_EndToTimeStr, out strAfter);
                         this._table1Model.RecEndTrigger_TimeUnitIndex = value;
                         this.RecEndTrigger_EndToTimeStr = strAfter;
+                    }
+                    else
+                    {
+                        this._table1Model.RecEndTrigger_TimeUnitIndex = value;
                     }
                     OnPropertyChanged("RecEndTrigger_TimeUnitIndex");
                 }
@@ -1553,13 +1557,13 @@ namespace IXDAZO.ViewModel
             if (item != null)
             {
                 this.WarnSettingsInfoErrPropertiesValid = true;
-                // The flag is reset to true and then set from the item that raised the event, not
-                // from the invalid one found by the loop.
+                // The flag is reset to true and then set from the first invalid row the loop
+                // finds.
                 foreach (WarnSettingsInfoViewModel warn in WarnPack)
                 {
                     if (!warn.OnePropertiesValid)
                     {
-                        this.WarnSettingsInfoErrPropertiesValid = ((WarnSettingsInfoViewModel)args.Item).OnePropertiesValid;
+                        this.WarnSettingsInfoErrPropertiesValid = warn.OnePropertiesValid;
                         break;
                     }
                 }

@@ -138,14 +138,19 @@ namespace IXDAZO.ViewModel
 
             if (dialog.ShowDialog() == true)
             {
-                // The file moves only after the user confirms a target. Move throws if the source
-                // is gone or the target exists. In that case FileAllPath and FileName keep their
-                // old values.
-                File.Move(PathName + "\\" + FileName, dialog.FileName);
+                // The file moves only after the user confirms a target. A target the user chose
+                // to overwrite is deleted first. Move throws if the source is gone; in that case
+                // FileAllPath and FileName keep their old values.
+                string source = PathName + "\\" + FileName;
+                if (File.Exists(dialog.FileName) && string.Compare(source, dialog.FileName, true) != 0)
+                {
+                    File.Delete(dialog.FileName);
+                }
+                File.Move(source, dialog.FileName);
                 FileAllPath = dialog.FileName;
-                // FileName takes only the new name. PathName is left unchanged, even when the file
-                // moved to another folder.
+                // FileName takes the new name and PathName the folder it moved to.
                 FileName = Path.GetFileName(dialog.FileName);
+                PathName = Path.GetDirectoryName(dialog.FileName);
 
             }
         }

@@ -306,8 +306,8 @@ EXPORT int TdMCR4VCom_GetDeviceInfo(uint32_t serial, uint16_t *firmVersion, uint
     *recState = 0;
     if (u->recording) {
         int waiting = now_ms() - u->start_ms < get_u32(u->start_table + 8) * 1000.0;
-        /* High nibble: 0x10 single, 0x20 synchronized. Low nibble: 2 waiting, 3 recording. */
-        *recState = (uint8_t)((u->sync ? 0x20 : 0x10) | (waiting ? 2 : 3));
+        /* High nibble: 0x10 synchronized, 0x20 single. Low nibble: 2 waiting, 3 recording. */
+        *recState = (uint8_t)((u->sync ? 0x10 : 0x20) | (waiting ? 2 : 3));
     }
     *recListCount = (uint8_t)u->nrec;
     uint32_t used = stored_bytes(u) + current_bytes(u);

@@ -366,6 +366,14 @@ namespace IXDAZO.Tests
             Assert.Equal("2", info.recListCountBlock.dispData);
             Assert.Equal(info.recUseMemByteCountBlock.tableData, MCR4V_CS.MyMemSpace);
 
+            uint toTime = 0, toTimeMs = 0;
+            byte[] table = new byte[Settings.Default.MaxTableByteCount];
+            MCR4V_CS.TdMCR4VCom_GetDataHeader(dm.comInfo.serialNum, 0, table);
+            Assert.Equal(0, MCR4V_CS.TdMCR4VCom_SyncRecStart(dm.comInfo.serialNum, table, Settings.Default.MaxHeaderSize, ref toTime, ref toTimeMs, 3000));
+            BodyInfoViewModel shown = new BodyInfoViewModel();
+            shown.SetToControl((BodyInfoModel)TestEnv.Run(cf.Com_0x35, dm.CreateSendComData_Command0x35(), out errCode)[0]);
+            Assert.Equal(Resources.Rec_Sync, shown.SyncState);
+
             dm.AllBodyInfoVM.ComFlagID = 1;
             ComportInfoModel ports = (ComportInfoModel)TestEnv.Run(cf.Com_0x35, dm.CreateSendComData_Command0x35(), out errCode)[0];
             Assert.Equal(0, errCode);
