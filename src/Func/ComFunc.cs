@@ -11,6 +11,7 @@ using System.Windows.Threading;
 using System.ComponentModel;
 using System.Text;
 using IXDAZO.ViewModel;
+using IXDAZO.View;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -176,11 +177,9 @@ namespace IXDAZO.Func
 
         #region ダミー
 
-        public bool ____(object setData, ref object getData, ref int errCode)
+        public bool Dummy(object setData, ref object getData, ref int errCode)
         {
-            bool retError = false;
-
-            return retError;
+            return false;
         }
 
         #endregion
@@ -1073,10 +1072,10 @@ namespace IXDAZO.Func
                             string svEF = colSi[(int)ScaleIDNum.sigfigID];
                             // A significant-figure text that does not parse leaves efNumber at 0.
                             recScale.efNumber = 0;
-                            int UItoEFnum = recScale.efNumber;
-                            if (int.TryParse(svEF, out UItoEFnum))
+                            int efNumber = recScale.efNumber;
+                            if (int.TryParse(svEF, out efNumber))
                             {
-                                recScale.efNumber = UItoEFnum;
+                                recScale.efNumber = efNumber;
                             }
                         }
                         if (colSi.Count > 3)
@@ -1350,9 +1349,9 @@ namespace IXDAZO.Func
                 (Command_Send_0x35)((System.Collections.ArrayList)setData)[1];
             int svErrCode = Settings.Default.ErrCode_NoPort;
 
-            // ComFlagID 1 asks for a port scan. Any other value reads the status of the currently
+            // ComFlagID CHILD asks for a port scan. Any other value reads the status of the currently
             // connected unit.
-            if (comDM.AllBodyInfoVM.ComFlagID == 1)
+            if (comDM.AllBodyInfoVM.ComFlagID == ComBodyInfoView.ComBodyEditTypeEnum.CHILD)
             {
                 byte[] comUseInfo = new byte[Settings.Default.MaxPortCount];
                 uint[] serialNum = new uint[Settings.Default.MaxPortCount];
@@ -1856,8 +1855,7 @@ namespace IXDAZO.Func
                 {
                     for (int re2cnt = 0; re2cnt < Settings.Default.Recom_Count; re2cnt++)
                     {
-                        byte resetParam = 0;
-                        resetParam = 1;
+                        byte resetParam = 1;
 
                         errCode = MCR4V_CS.TdMCR4VCom_ResetFuctory(_comInfo.serialNum, resetParam);
                         if (errCode == 0)
@@ -1901,32 +1899,27 @@ namespace IXDAZO.Func
 
         public bool Com_0x33(object setData, ref object getData, ref int errCode, BackgroundWorker bw)
         {
-            bool isSucess = false;
-            return isSucess;
+            return false;
         }
 
         public bool Com_0x36(object setData, ref object getData, ref int errCode, BackgroundWorker bw)
         {
-            bool isSucess = false;
-            return isSucess;
+            return false;
         }
 
         public bool Com_0xc2(object setData, ref object getData, ref int errCode, BackgroundWorker bw)
         {
-            bool isSucess = false;
-            return isSucess;
+            return false;
         }
 
         public bool Com_0xd0(object setData, ref object getData, ref int errCode, BackgroundWorker bw)
         {
-            bool isSucess = false;
-            return isSucess;
+            return false;
         }
 
         public bool Com_0xf0(object setData, ref object getData, ref int errCode, BackgroundWorker bw)
         {
-            bool isSucess = false;
-            return isSucess;
+            return false;
         }
 
         #endregion

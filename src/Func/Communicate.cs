@@ -1048,7 +1048,7 @@ namespace IXDAZO.Func
         private ComMethod MakeComMethod()
         {
             ComFunc comFunc = new ComFunc(_comModel);
-            ComMethod _comeMethod = null;
+            ComMethod comMethod = null;
             // Cleared before the command runs and set back only in the completed handler, so no
             // second request can start meanwhile.
             _comModel.CanComFlag = false;
@@ -1062,102 +1062,102 @@ namespace IXDAZO.Func
                 SetSerialNum();
                 if (_comID == Properties.Settings.Default.ComID_0x20) // 最新情報取得
                 {
-                    _comeMethod = comFunc.Com_0x20;
+                    comMethod = comFunc.Com_0x20;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x20_A) // 測定器情報取得
                 {
-                    _comeMethod = comFunc.Com_0x20_A;
+                    comMethod = comFunc.Com_0x20_A;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x20_B) // 測定器情報取得（ダウンロード後）
                 {
-                    _comeMethod = comFunc.Com_0x20_B;
+                    comMethod = comFunc.Com_0x20_B;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x21) // ダウンロード
                 {
-                    _comeMethod = comFunc.Com_0x21;
+                    comMethod = comFunc.Com_0x21;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x31) // 記録開始
                 {
-                    _comeMethod = comFunc.Com_0x31;
+                    comMethod = comFunc.Com_0x31;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x32) // 記録停止
                 {
-                    _comeMethod = comFunc.Com_0x32;
+                    comMethod = comFunc.Com_0x32;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x32_A) // 消去
                 {
-                    _comeMethod = comFunc.Com_0x32_A;
+                    comMethod = comFunc.Com_0x32_A;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x33) // 親機情報の更新
                 {
-                    _comeMethod = comFunc.Com_0x33;
+                    comMethod = comFunc.Com_0x33;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x35) // 設定変更
                 {
-                    _comeMethod = comFunc.Com_0x35;
+                    comMethod = comFunc.Com_0x35;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x36) // 日時監視
                 {
-                    _comeMethod = comFunc.Com_0x36;
+                    comMethod = comFunc.Com_0x36;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x54) // クリアコマンド
                 {
-                    _comeMethod = comFunc.Com_0x54;
+                    comMethod = comFunc.Com_0x54;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x54_A) // リトライ
                 {
-                    _comeMethod = comFunc.Com_0x54_A;
+                    comMethod = comFunc.Com_0x54_A;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x55) // ビジー自動判別
                 {
-                    _comeMethod = comFunc.Com_0x55;
+                    comMethod = comFunc.Com_0x55;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x68) // 保存リスト読込み
                 {
-                    _comeMethod = comFunc.Com_0x68;
+                    comMethod = comFunc.Com_0x68;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x68_A) // 保存リスト読込み
                 {
-                    _comeMethod = comFunc.Com_0x68_A;
+                    comMethod = comFunc.Com_0x68_A;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0x69) // 日時設定
                 {
-                    _comeMethod = comFunc.Com_0x69;
+                    comMethod = comFunc.Com_0x69;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0xc2) // 記録設定リード コマンド
                 {
-                    _comeMethod = comFunc.Com_0xc2;
+                    comMethod = comFunc.Com_0xc2;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0xc4) // マニュアル設定 照会
                 {
-                    _comeMethod = comFunc.Com_0xc4;
+                    comMethod = comFunc.Com_0xc4;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0xd0) // 点検モード時限開始
                 {
-                    _comeMethod = comFunc.Com_0xd0;
+                    comMethod = comFunc.Com_0xd0;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0xf0) // 一括記録設定
                 {
-                    _comeMethod = comFunc.Com_0xf0;
+                    comMethod = comFunc.Com_0xf0;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0xf1) // 子機サーチ
                 {
-                    _comeMethod = comFunc.Com_0xf1;
+                    comMethod = comFunc.Com_0xf1;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0xf2) // 一括記録開始
                 {
-                    _comeMethod = comFunc.Com_0xf2;
+                    comMethod = comFunc.Com_0xf2;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0xf3) // 一括記録終了
                 {
-                    _comeMethod = comFunc.Com_0xf3;
+                    comMethod = comFunc.Com_0xf3;
                 }
                 else if (_comID == Properties.Settings.Default.ComID_0xf7) // プロファイル編集:保存データ照会
                 {
-                    _comeMethod = comFunc.Com_0xf7;
+                    comMethod = comFunc.Com_0xf7;
                 }
             }
-            return _comeMethod;
+            return comMethod;
         }
 
         /// <summary>

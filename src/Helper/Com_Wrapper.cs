@@ -96,11 +96,11 @@ namespace IXDAZO.Helper
             di.dbcc_reserved = 0;
             di.dbcc_classguid = Win32.GUID_DEVINTERFACE_HID;
             di.dbcc_name = 0;
-            IntPtr MarshalDi = Marshal.AllocHGlobal(size);
-            Marshal.StructureToPtr(di, MarshalDi, true);
-            Win32.RegisterDeviceNotification(Handle, MarshalDi, 0);
+            IntPtr filter = Marshal.AllocHGlobal(size);
+            Marshal.StructureToPtr(di, filter, true);
+            Win32.RegisterDeviceNotification(Handle, filter, 0);
             // The filter is only read during the call.
-            Marshal.FreeHGlobal(MarshalDi);
+            Marshal.FreeHGlobal(filter);
         }
 
         //変更修正ここから
@@ -130,9 +130,9 @@ namespace IXDAZO.Helper
             ManagementObjectSearcher responseQuery = new ManagementObjectSearcher(wmiQuery);
             try
             {
-                ManagementObjectCollection qureyCollection = responseQuery.Get();
+                ManagementObjectCollection queryCollection = responseQuery.Get();
                 comNum = 0;
-                foreach (ManagementObject row in qureyCollection) 
+                foreach (ManagementObject row in queryCollection) 
                 {
                     // The Dependent path ends in DeviceID="...". Stripping the quotes and taking
                     // the text after '=' leaves USB\\VID_0CCF&PID_DE00\\0001 with its escaped

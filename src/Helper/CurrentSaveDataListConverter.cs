@@ -25,7 +25,7 @@ namespace IXDAZO.Helper
                 return Visibility.Visible;
             }
         }
-        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo cultrue)
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             throw new NotImplementedException();
         }

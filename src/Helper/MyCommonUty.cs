@@ -140,8 +140,7 @@ namespace IXDAZO.Helper
                     ii += 2;
                 }
             }
-            string teat = new string(wk);
-            return teat;
+            return new string(wk);
         }
         public static byte[] ConvertStrToBytes(string str, ByteSize byteSize)
         {

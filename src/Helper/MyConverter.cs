@@ -89,13 +89,13 @@ namespace IXDAZO.Helper
 			{
 				RecStartKindEnum input = (RecStartKindEnum)value;
 				// Only Sokuji maps to false; every other start kind shows as checked.
-				return input == RecStartKindEnum.Sokuji ? false : true;
+				return input != RecStartKindEnum.Sokuji;
 			}
 		}
 		/// <summary>
 		/// Enum型-bool型コンバータ(ConvertBack)   記録開始方法
 		/// </summary>
-		public object ConvertBack( object value, Type tagetType, object parameter, System.Globalization.CultureInfo culture )
+		public object ConvertBack( object value, Type targetType, object parameter, System.Globalization.CultureInfo culture )
 		{
 			bool? inputFlag = value as bool?;
 
@@ -129,7 +129,7 @@ namespace IXDAZO.Helper
 			{
 				RecCommonFlagEnum input = (RecCommonFlagEnum)value;
 				// Every value other than ON shows as unchecked.
-				return input == RecCommonFlagEnum.ON ? true : false;
+				return input == RecCommonFlagEnum.ON;
 			}
 		}
 		/// <summary>
@@ -177,7 +177,7 @@ namespace IXDAZO.Helper
 			SolidColorBrush brush = value as SolidColorBrush;
 
 			// The value must be a SolidColorBrush; only pure black maps back to true.
-			return brush.Color.Equals( Colors.Black ) ? true : false;
+			return brush.Color.Equals( Colors.Black );
 		}
 	}
 }

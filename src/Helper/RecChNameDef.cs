@@ -15,8 +15,7 @@ namespace IXDAZO.Helper
         {
             // Every byte is decoded, so zero padding comes back as '\0' characters at the end of
             // the string.
-            string value = Encoding.GetEncoding("Shift_JIS").GetString(d);
-            return value;
+            return Encoding.GetEncoding("Shift_JIS").GetString(d);
         }
 
         /// <summary>

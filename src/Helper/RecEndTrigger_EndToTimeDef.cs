@@ -22,8 +22,7 @@ namespace IXDAZO.Helper
 
             if(UInt32.TryParse(s, out d))
             {
-                d = (uint)(s.Length > 0 ? d : 0);
-                return (Convert.ToUInt32(d));
+                return s.Length > 0 ? d : 0;
             }
             else
             {

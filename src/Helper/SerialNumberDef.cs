@@ -8,7 +8,7 @@ namespace IXDAZO.Helper
         public static string RetCnvData(uint d)
         {
             // Shown in hexadecimal without leading zeros. For example, 0x1A2B shows as "1A2B".
-            return (string.Format("{0:X}",(int)d));
+            return (string.Format("{0:X}", d));
         }
 
         public static uint RetCnvData(string s)

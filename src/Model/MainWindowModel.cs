@@ -1,4 +1,3 @@
-using IXDAZO.Com;
 using IXDAZO.Helper;
 using IXDAZO.Properties;
 using IXDAZO.ViewModel;

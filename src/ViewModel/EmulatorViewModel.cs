@@ -1,5 +1,4 @@
 using IXDAZO.Helper;
-using IXDAZO.HID;
 
 namespace IXDAZO.ViewModel
 {
