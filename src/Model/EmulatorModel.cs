@@ -12,17 +12,17 @@ namespace IXDAZO.Model
         /// </summary>
         public void SetDummyCom0x31(IXDAZOData ixdazoData)
         {
-            MyXmlSerializeFunc<IXDAZOData> myMyXmlSerializeFunc = new MyXmlSerializeFunc<IXDAZOData>(FileData.mySaveFolder + "\\" + Properties.Resources.EmuDataFileName);
-            myMyXmlSerializeFunc.SetXMLObject(ixdazoData);
+            MyXmlSerializeFunc<IXDAZOData> myXmlSerializeFunc = new MyXmlSerializeFunc<IXDAZOData>(FileData.mySaveFolder + "\\" + Properties.Resources.EmuDataFileName);
+            myXmlSerializeFunc.SetXMLObject(ixdazoData);
         }
         public void GetDummyCom0x55(IXDAZOData ixdazoData)
         {
-            MyXmlSerializeFunc<IXDAZOData> myMyXmlSerializeFunc = new MyXmlSerializeFunc<IXDAZOData>(FileData.mySaveFolder + "\\" + Properties.Resources.EmuDataFileName);
+            MyXmlSerializeFunc<IXDAZOData> myXmlSerializeFunc = new MyXmlSerializeFunc<IXDAZOData>(FileData.mySaveFolder + "\\" + Properties.Resources.EmuDataFileName);
             try
             {
                 // A missing or unreadable file, or one that holds null, leaves the caller with a
                 // fresh default IXDAZOData.
-                IXDAZOData tmpData = (IXDAZOData)myMyXmlSerializeFunc.GetXMLObject();
+                IXDAZOData tmpData = (IXDAZOData)myXmlSerializeFunc.GetXMLObject();
                 if(tmpData == null)
                 {
                     tmpData = new IXDAZOData();

@@ -112,9 +112,6 @@ namespace IXDAZO.Model
          recAutoKeyLockBlock = new RecAutoKeyLockBlock();
          recAutoKeyLockToTimeBlock = new RecAutoKeyLockToTimeBlock();
          recKeyLockBlock = new RecKeyLockBlock();
-         // startDetailBlock is created here and again at the end of the constructor; the second
-         // instance is the one that stays.
-         startDetailBlock = new StartDetailBlock();
 
          recVRangeBlockList = new RecVRangeBlockList();
          recTCTypeBlockList = new RecTCTypeBlockList();
@@ -184,7 +181,6 @@ namespace IXDAZO.Model
          recAutoKeyLockBlock = new RecAutoKeyLockBlock();
          recAutoKeyLockToTimeBlock = new RecAutoKeyLockToTimeBlock();
          recKeyLockBlock = new RecKeyLockBlock();
-         startDetailBlock = new StartDetailBlock();
 
          recVRangeBlockList = new RecVRangeBlockList();
          recTCTypeBlockList = new RecTCTypeBlockList();
@@ -257,7 +253,6 @@ namespace IXDAZO.Model
          recAutoKeyLockBlock = source.recAutoKeyLockBlock;
          recAutoKeyLockToTimeBlock = source.recAutoKeyLockToTimeBlock;
          recKeyLockBlock = source.recKeyLockBlock;
-         startDetailBlock = source.startDetailBlock;
         
          recChFlagBlockList = source.recChFlagBlockList;
         
@@ -272,9 +267,6 @@ namespace IXDAZO.Model
          llimitWarnStartTimeBlock = source.llimitWarnStartTimeBlock;
          unitItemList = source.unitItemList;
          recResolutionBlock = source.recResolutionBlock;
-         // recFreqFilterBlock and startDetailBlock are assigned twice; the later assignments take
-         // the same source reference, so the result is unchanged.
-         recFreqFilterBlock = source.recFreqFilterBlock;
 
          displayLanguageBlock = source.displayLanguageBlock;
          lcdContrastBlock = source.lcdContrastBlock;

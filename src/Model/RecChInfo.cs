@@ -102,7 +102,7 @@ namespace IXDAZO.Model
                 // Only bytes before the first zero form the name; for example 41 42 00 00 gives
                 // two bytes to convert.
                 if (tableData[i] == 0) break;
-                ali.Add((byte)tableData[i]);
+                ali.Add(tableData[i]);
             }
             byte[] ba_d = (byte[])ali.ToArray(typeof(byte));
             dispData = RecChNameDef.RetCnvData(ba_d);
@@ -160,7 +160,7 @@ namespace IXDAZO.Model
                 {
                     // Channel i sets bit i, so channels 1 and 3 on give 1 + 4 = 5; a byte holds at
                     // most eight channels.
-                    flag_d += (byte)Math.Pow((double)2, (double)i);
+                    flag_d += (byte)Math.Pow(2, i);
                 }
             }
             return flag_d;
@@ -175,7 +175,7 @@ namespace IXDAZO.Model
             for (int i = 0; i < Properties.Settings.Default.ChCount; i++)
             {
                 //chごとの状態を確認するため、ch数分8wビットの値だけビット比較
-                if ((d & (int)Math.Pow((double)2, (double)i)) != 0x00)
+                if ((d & (int)Math.Pow(2, i)) != 0x00)
                 {
                     array[i].tableData = 1;
                     // Casting tableData 1 gives the enum member whose value is 1.

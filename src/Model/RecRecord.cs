@@ -166,9 +166,8 @@ namespace IXDAZO.Model
     public class RecStartKindBlock : MyDebugTrace {
         public RecStartKindBlock()
         {
-            // A new block starts as a reserved start; table value 2 must stay in step with the
-            // number of RecStartKindEnum.Yoyaku.
-            tableData = 2;
+            // A new block starts as a reserved start.
+            tableData = (byte)RecStartKindEnum.Yoyaku;
             dispData = RecStartKindEnum.Yoyaku;
         }
         public RecStartKindBlock(RecStartKindBlock d)
@@ -259,7 +258,7 @@ namespace IXDAZO.Model
     public class RecChBlock : MyDebugTrace {
         public RecChBlock()
         {
-            tableData = 1;
+            tableData = (byte)RecChEnum.Ch1;
             dispData = RecChEnum.Ch1;
 
         }

@@ -64,7 +64,7 @@ namespace IXDAZO.Model
                 switch (propertyName)
                 {
                     case "TimeMsec":
-                        result = this.ValidateName();
+                        result = this.ValidateTimeMsec();
                         break;
                     default:
                         throw new ApplicationException("Unknown Property");
@@ -74,7 +74,7 @@ namespace IXDAZO.Model
             }
         }
 
-        private string ValidateName ()
+        private string ValidateTimeMsec ()
         {
             // The text is checked only when the kind is Man; for every other kind any value, even
             // an empty one, passes.
