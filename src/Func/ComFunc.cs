@@ -804,7 +804,7 @@ namespace IXDAZO.Func
         {
             bool isSucess = true;
             //ここにくるのはおかしいのだが。
-            if (setData.recStartKindBlock.dispData == RecStartKindEnum.Manual || (int)setData.recStartKindBlock.dispData == 0)
+            if (setData.recStartKindBlock.dispData == RecStartKindEnum.Manual || setData.recStartKindBlock.dispData == RecStartKindEnum.Humei)
             {
                 setData.recStartKindBlock.SetCnvData(RecStartKindEnum.Sokuji);
             }

@@ -92,7 +92,7 @@ namespace IXDAZO.Helper
 
             if (headStr == "\r\n")
             {
-                res = res.Substring(2, res.Length - 2); ;
+                res = res.Substring(2, res.Length - 2);
             }
 
         }
