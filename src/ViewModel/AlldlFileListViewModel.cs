@@ -75,7 +75,7 @@ namespace IXDAZO.ViewModel
             RecCommonFlagEnum flag = (RecCommonFlagEnum)param;
             foreach (dlFileListViewModel data in _dlList)
             {
-                data.SelectFlag = (flag == RecCommonFlagEnum.ON) ? true : false;
+                data.SelectFlag = flag == RecCommonFlagEnum.ON;
             }
         }
 

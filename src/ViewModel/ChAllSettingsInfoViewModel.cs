@@ -43,7 +43,7 @@ namespace IXDAZO.ViewModel
                 info.SelectedRecVRangeBlock.RecVRangeBlock = tdData.recVRangeBlockList.array[chNum];
                 // Only the first range entry follows the start-detail setting, and it is editable
                 // only when that setting is ON.
-                info.RecVRangeListData[0].ValidateVRangeFlag = info.StartDetailSettingsEnum==RecCommonFlagEnum.ON ? true : false;
+                info.RecVRangeListData[0].ValidateVRangeFlag = info.StartDetailSettingsEnum==RecCommonFlagEnum.ON;
 
                 //編集センサタイプ情報
                 info.SelectedRecTCTypeBlockNum = tdData.recTCTypeBlockList.array[chNum].tableData;

@@ -64,10 +64,10 @@ namespace IXDAZO.ViewModel
 
         private void OnRequestClose()
         {
-            var hander = RequestClose;
-            if (null != hander)
+            var handler = RequestClose;
+            if (null != handler)
             {
-                hander(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
         #endregion

@@ -1202,34 +1202,34 @@ namespace IXDAZO.ViewModel
 		{
 			get
 			{
-				if (SelectMainTabIndex == 0)
+				if (SelectMainTabIndex == (int)MainWindowViewShowTabEnum.DownloadDataTab)
 				{
 					// ダウンロードのメニュー選択
 					return 0;
 				}
-				else if (SelectMainTabIndex == 1)
+				else if (SelectMainTabIndex == (int)MainWindowViewShowTabEnum.RecStartTab)
 				{
 					// 計測開始設定
 					switch (SelectTabIndex_RecStart)
 					{
-						case 0: return 1;
-						case 1: return 2;
-						case 2: return 3;
+						case (int)MainWindowViewRecStartTabEnum.RecStart: return 1;
+						case (int)MainWindowViewRecStartTabEnum.WarningSettings: return 2;
+						case (int)MainWindowViewRecStartTabEnum.ScaleandUnitSettings: return 3;
 						default: return 1;
 					}
 				}
-				else if (SelectMainTabIndex == 2)
+				else if (SelectMainTabIndex == (int)MainWindowViewShowTabEnum.RecStartTCTab)
 				{
 					// 計測開始設定(TC用)
 					return 6;
 				}
-				else if (SelectMainTabIndex == 3)
+				else if (SelectMainTabIndex == (int)MainWindowViewShowTabEnum.BodySettingsTab)
 				{
 					// 本体情報設定
 					switch (SelectTabIndex_BodyInfo)
 					{
-						case 0: return 4;
-						case 1: return 5;
+						case (int)MainWindowViewBodySettingsTabEnum.BodySettings: return 4;
+						case (int)MainWindowViewBodySettingsTabEnum.SetTimeSettings: return 5;
 					}
 				}
 
@@ -1424,7 +1424,7 @@ namespace IXDAZO.ViewModel
 
 			// Nothing is sent unless at least one channel records and the end trigger, when
 			// enabled, is on a recording channel. Each check shows its own warning.
-			if (IsChCkeck() && IsEndTriggerCheck())
+			if (IsChCheck() && IsEndTriggerCheck())
 			{
 				//計測開始を実行するとき、保持しているデータが変更されている場合は警告する。
 				String wmes = CreateRecStartWarnMessage(idFlag);
@@ -1438,7 +1438,7 @@ namespace IXDAZO.ViewModel
 						// Passing a non-null value makes ValidRecStartMes skip its information
 						// box, because the user has just confirmed.
 						wBool = false;
-						ValidRecStartMes((object)wBool);
+						ValidRecStartMes(wBool);
 						isValid = true;
 						// After the user accepts the changed settings, the start command is sent
 						// with defRecStartFlag false. Without changes it is sent with true.
@@ -1510,7 +1510,7 @@ namespace IXDAZO.ViewModel
 
 			// For example, with both warn and scale data changed, "[Warning][Scale]" is inserted
 			// into the message. With neither changed, the result is empty and no dialog appears.
-			return ret.Length > 0 ? String.Format(fillerMsg, ret) : String.Empty; ;
+			return ret.Length > 0 ? String.Format(fillerMsg, ret) : String.Empty;
 
 		}
 
@@ -1518,7 +1518,7 @@ namespace IXDAZO.ViewModel
 		/// CH1～CH4の設定をチェックし、少なくともどれか1つは記録すように選択されていることを確認し、設定に問題があるかを返します。
 		/// </summary>
 		/// <returns></returns>
-		private bool IsChCkeck()
+		private bool IsChCheck()
 		{
 			bool ret = false;
 			foreach (ChSettingsInfoViewModel aCh in Table1CntVM.ChSettingsTable)
@@ -1609,9 +1609,9 @@ namespace IXDAZO.ViewModel
 		/// <param name="param"></param>
 		private void Command_0x35_Send_AutoSearch(Object param)
 		{
-			// ComFlagID 1 marks an auto search, and 2 or 3 mark a body read. The flag must be set
+			// ComFlagID CHILD marks an auto search, and MAIN or BATCH mark a body read. The flag must be set
 			// before ComStart, which reads it through _communicateDM.
-			_communicateDM.AllBodyInfoVM.ComFlagID = 1;
+			_communicateDM.AllBodyInfoVM.ComFlagID = ComBodyInfoView.ComBodyEditTypeEnum.CHILD;
 			Communicate com = new Communicate(_communicateDM);
 			com.ComStart(Properties.Settings.Default.ComID_0x35);
 		}
@@ -1623,7 +1623,7 @@ namespace IXDAZO.ViewModel
 		public void Command_0x35_Send_GetBodySettings(Object param)
 		{
 			//本体情報通信送信確認画面でパスワードの指定有無でコマンドを変更
-			_communicateDM.AllBodyInfoVM.ComFlagID = param != null ? 2 : 3;
+			_communicateDM.AllBodyInfoVM.ComFlagID = param != null ? ComBodyInfoView.ComBodyEditTypeEnum.MAIN : ComBodyInfoView.ComBodyEditTypeEnum.BATCH;
 			Communicate com = new Communicate(_communicateDM);
 			com.ComStart(Properties.Settings.Default.ComID_0x35);
 		}
@@ -1956,7 +1956,7 @@ namespace IXDAZO.ViewModel
 		{
 			// This runs only while the warning sub-tab (index 1) is selected. A null parameter
 			// means a direct call, which shows the information box.
-			if (_selectTabIndex_recStart == 1)
+			if (_selectTabIndex_recStart == (int)MainWindowViewRecStartTabEnum.WarningSettings)
 			{
 				if (param == null)
 				{
@@ -2090,7 +2090,7 @@ namespace IXDAZO.ViewModel
 		private void AutoStart()
 		{
 			// The setting is written before the shortcut is created, so both always agree.
-			Properties.Settings.Default.AutoStart = ((_autoStartFlag == RecCommonFlagEnum.ON) ? true : false);
+			Properties.Settings.Default.AutoStart = _autoStartFlag == RecCommonFlagEnum.ON;
 			MyCommonUty.CreateAutoStartShortcut(Properties.Settings.Default.AutoStart);
 			MessageBox.Show(Properties.Messages.End_Settings_Mes, Properties.Messages.MsgTitle, MessageBoxButton.OK, MessageBoxImage.Information);
 		}
@@ -2118,8 +2118,8 @@ namespace IXDAZO.ViewModel
 			SetAllHiddenFlag();
 			DownloadDataTab_ValidFlag = true;
 
-			SelectTabIndex_Download = (int)0;
-			SelectMainTabIndex = (int)0;
+			SelectTabIndex_Download = (int)MainWindowViewDownloadDataTabEnum.DownloadData;
+			SelectMainTabIndex = (int)MainWindowViewShowTabEnum.DownloadDataTab;
 		}
 
 		/// <summary>
@@ -2160,8 +2160,8 @@ namespace IXDAZO.ViewModel
 		{
 			SetAllHiddenFlag();
 			RecStartTab_ValidFlag = true;
-			SelectTabIndex_RecStart = (int)0;
-			SelectMainTabIndex = (int)1;
+			SelectTabIndex_RecStart = (int)MainWindowViewRecStartTabEnum.RecStart;
+			SelectMainTabIndex = (int)MainWindowViewShowTabEnum.RecStartTab;
 		}
 
 		/// <summary>
@@ -2171,8 +2171,8 @@ namespace IXDAZO.ViewModel
 		{
 			SetAllHiddenFlag();
 			RecStartTab_ValidFlag = true;
-			SelectTabIndex_RecStart = (int)1;
-			SelectMainTabIndex = (int)1;
+			SelectTabIndex_RecStart = (int)MainWindowViewRecStartTabEnum.WarningSettings;
+			SelectMainTabIndex = (int)MainWindowViewShowTabEnum.RecStartTab;
 		}
 
 		/// <summary>
@@ -2182,8 +2182,8 @@ namespace IXDAZO.ViewModel
 		{
 			SetAllHiddenFlag();
 			RecStartTab_ValidFlag = true;
-			SelectTabIndex_RecStart = (int)2;
-			SelectMainTabIndex = (int)1;
+			SelectTabIndex_RecStart = (int)MainWindowViewRecStartTabEnum.ScaleandUnitSettings;
+			SelectMainTabIndex = (int)MainWindowViewShowTabEnum.RecStartTab;
 		}
 
 		/// <summary>
@@ -2207,8 +2207,8 @@ namespace IXDAZO.ViewModel
 		{
 			SetAllHiddenFlag();
 			RecStartTCTab_ValidFlag = true;
-			SelectTabIndex_RecStart_TC = (int)0;
-			SelectMainTabIndex = (int)2;
+			SelectTabIndex_RecStart_TC = (int)MainWindowViewRecStartTCTabEnum.RecStartTC;
+			SelectMainTabIndex = (int)MainWindowViewShowTabEnum.RecStartTCTab;
 		}
 
 		/// <summary>
@@ -2218,8 +2218,8 @@ namespace IXDAZO.ViewModel
 		{
 			SetAllHiddenFlag();
 			RecStartTCTab_ValidFlag = true;
-			SelectTabIndex_RecStart_TC = (int)1;
-			SelectMainTabIndex = (int)2;
+			SelectTabIndex_RecStart_TC = (int)MainWindowViewRecStartTCTabEnum.AdjustmentTC;
+			SelectMainTabIndex = (int)MainWindowViewShowTabEnum.RecStartTCTab;
 		}
 
 		/// <summary>
@@ -2249,8 +2249,8 @@ namespace IXDAZO.ViewModel
 		{
 			SetAllHiddenFlag();
 			BodySettingsTab_ValidFlag = true;
-			SelectTabIndex_BodyInfo = (int)0;
-			SelectMainTabIndex = (int)3;
+			SelectTabIndex_BodyInfo = (int)MainWindowViewBodySettingsTabEnum.BodySettings;
+			SelectMainTabIndex = (int)MainWindowViewShowTabEnum.BodySettingsTab;
 		}
 
 		/// <summary>
@@ -2262,8 +2262,8 @@ namespace IXDAZO.ViewModel
 			// The clock tab sits under the body-settings tab, so both flags are set.
 			BodySettingsTab_ValidFlag = true;
 			SetTimeTab_ValidFlag = true;
-			SelectTabIndex_BodyInfo = (int)1;
-			SelectMainTabIndex = (int)3;
+			SelectTabIndex_BodyInfo = (int)MainWindowViewBodySettingsTabEnum.SetTimeSettings;
+			SelectMainTabIndex = (int)MainWindowViewShowTabEnum.BodySettingsTab;
 		}
 
 		/// <summary>
@@ -2410,8 +2410,6 @@ namespace IXDAZO.ViewModel
 			// The branches form an else-if chain, so at most one index is reset per call. For
 			// example, if both the rec-start and body-settings flags are false, only
 			// SelectTabIndex_RecStart becomes -1.
-			bool retBoo = false;
-
 			if (RecStartTab_ValidFlag == false)
 			{
 				SelectTabIndex_RecStart = -1;
@@ -2425,7 +2423,7 @@ namespace IXDAZO.ViewModel
 				SelectTabIndex_Download = -1;
 			}
 
-			return retBoo;
+			return false;
 		}
 
 		/// <summary>

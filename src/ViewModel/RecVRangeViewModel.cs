@@ -16,7 +16,7 @@ namespace IXDAZO.ViewModel
         public RecVRangeViewModel(RecVRangeBlock listData,RecCommonFlagEnum sDetailFlag)
         {
             // Range editing is enabled only when the start-detail flag is ON.
-            ValidateVRangeFlag = sDetailFlag == RecCommonFlagEnum.ON ? true : false;
+            ValidateVRangeFlag = sDetailFlag == RecCommonFlagEnum.ON;
             this.RecVRangeBlock = listData;
            
         }

@@ -71,11 +71,11 @@ namespace IXDAZO.ViewModel
                 ChNumStr = "Ch." + (chnum + 1).ToString(),
                 ScaleEquationData = new ScaleEquationData(1.0, 0.0, Helper.RecCommonFlagEnum.ON),
             };
-            var newAcb = new ScaleSettingsViewModel(wInfo, d, chnum, srLCD, sr);
+            var scaleVM = new ScaleSettingsViewModel(wInfo, d, chnum, srLCD, sr);
 
             // The label is set on the view model as well as on its model.
-            newAcb.ChNumStr = "Ch." + (chnum + 1).ToString();
-            Add(newAcb);
+            scaleVM.ChNumStr = "Ch." + (chnum + 1).ToString();
+            Add(scaleVM);
         }
         #endregion
     }

@@ -1648,7 +1648,7 @@ namespace IXDAZO.ViewModel
             }
             else
             {
-                validProperty = string.IsNullOrEmpty(error) ? true : false;
+                validProperty = string.IsNullOrEmpty(error);
             }
             return validProperty;
         }

@@ -324,7 +324,7 @@ namespace IXDAZO.ViewModel
             {
                 // When this branch is reached one flag is ON, so this comparison with 0 always
                 // yields true.
-                WarnJudgeSpanStrEnable = (_warnSettingsInfo.RecULimitFlag == 0 && _warnSettingsInfo.RecLLimitFlag == 0) ? false : true;
+                WarnJudgeSpanStrEnable = !(_warnSettingsInfo.RecULimitFlag == 0 && _warnSettingsInfo.RecLLimitFlag == 0);
             }
             else
             {
@@ -465,14 +465,14 @@ namespace IXDAZO.ViewModel
                 // the value is treated as valid.
                 if (this.RecULimitFlag == RecCommonFlagEnum.ON)
                 {
-                    _ret = String.IsNullOrEmpty(error) ? true : false;
+                    _ret = String.IsNullOrEmpty(error);
                 }
             }
             else if (propertyName == "RecLLimitStr")
             {
                 if (this.RecLLimitFlag == RecCommonFlagEnum.ON)
                 {
-                    _ret = String.IsNullOrEmpty(error) ? true : false;
+                    _ret = String.IsNullOrEmpty(error);
                 }
             }
             else if (propertyName == "WarnJudgeSpanStr")
@@ -491,7 +491,7 @@ namespace IXDAZO.ViewModel
             }
             else if (propertyName == "AllLimitBlock")
             {
-                _ret = String.IsNullOrEmpty(error) ? true : false;
+                _ret = String.IsNullOrEmpty(error);
             }
 
             return _ret;
