@@ -886,9 +886,10 @@ namespace IXDAZO
 
         private bool IsLCDUnitEdit()
         {
-            // True only on the third inner Recording Settings tab (index 2) with the LCD sub-tab
-            // (index 1) selected. Reordering either tab control changes this test.
-            if (vw.SelectTabIndex_RecStart == 2 && ScaleandUnitTab.SelectedIndex == 1)
+            // True only on the Scale tab of Recording Settings with the LCD sub-tab selected.
+            // Reordering either tab control changes this test.
+            if (vw.SelectTabIndex_RecStart == (int)MainWindowViewRecStartTabEnum.ScaleandUnitSettings
+                && ScaleandUnitTab.SelectedIndex == (int)MainWindowViewScaleSettingTabEnum.UnitSettings)
             {
                 return true;
             }
@@ -1013,9 +1014,7 @@ namespace IXDAZO
         private int GetConnectNum()
         {
             byte[] bufPort = new byte[Properties.Settings.Default.MaxPortCount];
-            int cntPort = 0;
-            cntPort = MCR4V_CS.TdMCR4VCom_IsConnect(bufPort, Properties.Settings.Default.MaxPortCount);
-            return cntPort;
+            return MCR4V_CS.TdMCR4VCom_IsConnect(bufPort, Properties.Settings.Default.MaxPortCount);
         }
 
         /// <summary>
@@ -1032,9 +1031,9 @@ namespace IXDAZO
                 {
                     int iPort = i + 1;
 
-                    uint DeviceKind = 0;
-                    ushort SendCmdNo = 0;
-                    int RC = MCR4V_CS.TdMCR4VCom_GetConctDevice(Convert.ToUInt16(iPort), ref DeviceKind, ref SendCmdNo);
+                    uint serial = 0;
+                    ushort devCode = 0;
+                    int RC = MCR4V_CS.TdMCR4VCom_GetConctDevice(Convert.ToUInt16(iPort), ref serial, ref devCode);
                     if (RC == 0)
                     {
                         return true;

@@ -32,7 +32,7 @@ namespace IXDAZO.View
         {
             // A null or checked box stores false, so the confirmation is shown again only when the
             // box is left unchecked.
-            IXDAZO.Properties.Settings.Default.ConfirmRecStartFlag = ( RecStartFlag.IsChecked != false ? false : true );
+            IXDAZO.Properties.Settings.Default.ConfirmRecStartFlag = RecStartFlag.IsChecked == false;
             // Saving here keeps the choice across sessions even if the caller ignores
             // DialogResult.
             IXDAZO.Properties.Settings.Default.Save();

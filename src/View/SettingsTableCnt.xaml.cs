@@ -36,7 +36,7 @@ namespace IXDAZO.View
         private void InitSettingsTableCnt()
         {
             // Restores the width saved by EndSettingsTableCnt. This overrides the 170 set in XAML.
-            SettingsTableGrid.ColumnDefinitions[0].Width = new GridLength(Properties.Settings.Default.SettingsTableGrid_W); ;
+            SettingsTableGrid.ColumnDefinitions[0].Width = new GridLength(Properties.Settings.Default.SettingsTableGrid_W);
 
             return;
         }

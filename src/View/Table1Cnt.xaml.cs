@@ -59,13 +59,11 @@ namespace IXDAZO.View
         private void RecEndTriggerTextBox_TextChanged( object sender, TextChangedEventArgs e )
         {
             TextBox textBox = (TextBox)sender;
-            int cur;
 
             textBox.Text = MyCommonUty.CutDecimalPoint( textBox.Text );			// 少数点以下入力不可
 
-            // Replacing Text resets the caret, so it is moved to the end to keep typing in place;
-            // cur is not read afterwards.
-            textBox.Select( (cur = textBox.Text.Length), 0 );
+            // Replacing Text resets the caret, so it is moved to the end to keep typing in place.
+            textBox.Select( textBox.Text.Length, 0 );
         }
         /// <summary>
         /// 接続状態による制御変更
