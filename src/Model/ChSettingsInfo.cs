@@ -207,15 +207,15 @@ namespace IXDAZO.Model
                         // out of range is written as K.
                         switch (_selectedRecTCTypeBlockNum)
                         {
-                            case 0: str = ThermoCoupleTypeEnum.K.ToString();
+                            case (int)ThermoCoupleTypeEnum.K: str = ThermoCoupleTypeEnum.K.ToString();
                                 break;
-                            case 1: str = ThermoCoupleTypeEnum.J.ToString();
+                            case (int)ThermoCoupleTypeEnum.J: str = ThermoCoupleTypeEnum.J.ToString();
                                 break;
-                            case 2: str = ThermoCoupleTypeEnum.T.ToString();
+                            case (int)ThermoCoupleTypeEnum.T: str = ThermoCoupleTypeEnum.T.ToString();
                                 break;
-                            case 3: str = ThermoCoupleTypeEnum.S.ToString();
+                            case (int)ThermoCoupleTypeEnum.S: str = ThermoCoupleTypeEnum.S.ToString();
                                 break;
-                            case 4: str = ThermoCoupleTypeEnum.R.ToString();
+                            case (int)ThermoCoupleTypeEnum.R: str = ThermoCoupleTypeEnum.R.ToString();
                                 break;
                             default: str = ThermoCoupleTypeEnum.K.ToString();
                                 break;
@@ -315,7 +315,7 @@ namespace IXDAZO.Model
             // Auto (index 0) is rejected only while the start detail setting is OFF.
             if ((this.StartDetailSettingsEnum == RecCommonFlagEnum.OFF) &&  (this.SelectedRecVRangeBlockNum == 0))
             {
-                return string.Format(Messages.Warn_VoltRange);
+                return Messages.Warn_VoltRange;
             }
             else
             {

@@ -83,7 +83,7 @@ namespace IXDAZO.Model
                 // 日付記録のNULLチェック
                 if (string.IsNullOrEmpty(TimeMsec))
                 {
-                    return string.Format(IXDAZO.Properties.Messages.Error_Input);
+                    return IXDAZO.Properties.Messages.Error_Input;
                 }
                 
                 // 数値
@@ -98,7 +98,7 @@ namespace IXDAZO.Model
                 }
                 else
                 {
-                    return string.Format(IXDAZO.Properties.Messages.Error_Input);
+                    return IXDAZO.Properties.Messages.Error_Input;
                 }
             }
             // An empty string, not null, means no error for the binding.
