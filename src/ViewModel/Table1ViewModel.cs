@@ -1177,9 +1177,7 @@ namespace IXDAZO.ViewModel
             // Example: 12:34:56.7 becomes 12:30:00 and then 12:40:00, so the default start always
             // lies between 0 and 10 minutes in the future.
             datetimeTicks += (long)TICKS_10_MINUTE;
-            DateTime début = new DateTime(datetimeTicks);
-
-            this.RecStartTime = début;
+            this.RecStartTime = new DateTime(datetimeTicks);
         }
 
         // サンプリングインターバル
