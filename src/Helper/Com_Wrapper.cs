@@ -115,7 +115,6 @@ namespace IXDAZO.Helper
         }
         //変更修正ここまで
 
-#pragma warning disable 0168
         ComDevInfo IsExistUSBDevice()
         {
             ComDevInfo retInfo = new ComDevInfo();
@@ -181,7 +180,7 @@ namespace IXDAZO.Helper
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Any WMI or parsing failure, such as a Dependent value without '=', is reported
                 // as no device found.
@@ -190,6 +189,5 @@ namespace IXDAZO.Helper
 
             return retInfo;
         }
-#pragma warning restore 0168
     }
 }

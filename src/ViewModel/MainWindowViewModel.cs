@@ -1397,10 +1397,8 @@ namespace IXDAZO.ViewModel
 		/// <param name="param"></param>
 		private void GetDataDetailSettingsCommand(Object param)
 		{
-			Window mainWin = new GetData_DetailSettingsView();
-			mainWin.ShowDialog();
-
-			bool? result = mainWin.DialogResult;
+			Window detailWin = new GetData_DetailSettingsView();
+			detailWin.ShowDialog();
 		}
 
 		/// <summary>
@@ -1718,7 +1716,7 @@ namespace IXDAZO.ViewModel
 			// about a delete that will be refused.
 			if (CanDelNumber())
 			{
-				if (MakeCofirm_DelData(tblMdls))
+				if (MakeConfirm_DelData(tblMdls))
 				{
 					if (_communicateDM.AllSaveDataListVM[_communicateDM.comInfo.slaveNum].IsSelectSaveList())
 					{
@@ -1744,12 +1742,10 @@ namespace IXDAZO.ViewModel
 			return true;
 		}
 
-		private bool MakeCofirm_DelData(MyObservableCollection<SaveDataListModel> mdls)
+		private bool MakeConfirm_DelData(MyObservableCollection<SaveDataListModel> mdls)
 		{
 			bool ret = true;
-			String str = String.Empty;
-
-			str = Properties.Resources.Number;
+			String str = Properties.Resources.Number;
 			foreach (SaveDataListModel wMdl in mdls)
 			{
 				if (wMdl.ChkFlag == RecCommonFlagEnum.ON)
@@ -1954,7 +1950,7 @@ namespace IXDAZO.ViewModel
 		/// <param name="param"></param>
 		private void ValidRecStartMes(Object param)
 		{
-			// This runs only while the warning sub-tab (index 1) is selected. A null parameter
+			// This runs only while the warning sub-tab is selected. A null parameter
 			// means a direct call, which shows the information box.
 			if (_selectTabIndex_recStart == (int)MainWindowViewRecStartTabEnum.WarningSettings)
 			{
@@ -1969,8 +1965,8 @@ namespace IXDAZO.ViewModel
 				// warning-colour adjustment.
 				for (int i = 0; i < Properties.Settings.Default.ChCount; i++)
 				{
-					OneWarnJudgeBlockList aStruct = _mainModel._td0482Data.warnJudgeBlockList.array[i];
-					aStruct.warnJudgeTimeUnitBlock.dispData = Properties.Resources.TimeMiliSec;
+					OneWarnJudgeBlockList warnJudge = _mainModel._td0482Data.warnJudgeBlockList.array[i];
+					warnJudge.warnJudgeTimeUnitBlock.dispData = Properties.Resources.TimeMiliSec;
 				}
 
 				// The base data is taken after the reset, so the warning settings no longer count
