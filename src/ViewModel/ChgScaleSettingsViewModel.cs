@@ -33,12 +33,12 @@ namespace IXDAZO.ViewModel
          _chgScaleSettingsInfo = chgScale_d;
          _scaleSettingsVM = scale_vm;
          // The preview is built here, before _chnum and the validation dictionary are set up.
-         _scaleSettingsVM.EquationString = RetScaleListEqautionString();
+         _scaleSettingsVM.EquationString = RetScaleListEquationString();
 
          _chnum = chnum;
          // The dictionary must exist before WPF asks for errors, because the indexer writes into
          // it by property name.
-         InvalidPropertyDic();
+         InitValidPropertyDic();
          InitEffectiveNumber();
       }
 
@@ -62,7 +62,7 @@ namespace IXDAZO.ViewModel
             if (_chgScaleSettingsInfo.RecScaleSetFlagEnum == value)
                return;
             _chgScaleSettingsInfo.RecScaleSetFlagEnum = value;
-            _scaleSettingsVM.EquationString = RetScaleListEqautionString();
+            _scaleSettingsVM.EquationString = RetScaleListEquationString();
             OnPropertyChanged("RecScaleSetFlagEnum");
          }
       }
@@ -75,7 +75,7 @@ namespace IXDAZO.ViewModel
             if (_chgScaleSettingsInfo.ScaleEquationFlagEnum == value)
                return;
             _chgScaleSettingsInfo.ScaleEquationFlagEnum = value;
-            _scaleSettingsVM.EquationString = RetScaleListEqautionString();
+            _scaleSettingsVM.EquationString = RetScaleListEquationString();
             OnPropertyChanged("ScaleEquationFlagEnum");
             OnAllScalePropertyChanged();
          }
@@ -91,7 +91,7 @@ namespace IXDAZO.ViewModel
             _chgScaleSettingsInfo.ScaleSlope = value;
             if (_chgScaleSettingsInfo.RecScaleSetFlagEnum == RecCommonFlagEnum.ON)
             {
-               _scaleSettingsVM.EquationString = RetScaleListEqautionString();
+               _scaleSettingsVM.EquationString = RetScaleListEquationString();
             }
             OnPropertyChanged("ScaleSlope");
          }
@@ -107,7 +107,7 @@ namespace IXDAZO.ViewModel
             _chgScaleSettingsInfo.ScaleOffset = value;
             if (_chgScaleSettingsInfo.RecScaleSetFlagEnum == RecCommonFlagEnum.ON)
             {
-               _scaleSettingsVM.EquationString = RetScaleListEqautionString();
+               _scaleSettingsVM.EquationString = RetScaleListEquationString();
             }
             OnPropertyChanged("ScaleOffset");
          }
@@ -120,7 +120,7 @@ namespace IXDAZO.ViewModel
             if (_chgScaleSettingsInfo.Scale_Pos_From_1 == value)
                return;
             _chgScaleSettingsInfo.Scale_Pos_From_1 = value;
-            _scaleSettingsVM.EquationString = RetScaleListEqautionString();
+            _scaleSettingsVM.EquationString = RetScaleListEquationString();
             OnPropertyChanged("Scale_Pos_From_1");
          }
       }
@@ -132,7 +132,7 @@ namespace IXDAZO.ViewModel
             if (_chgScaleSettingsInfo.Scale_Pos_To_1 == value)
                return;
             _chgScaleSettingsInfo.Scale_Pos_To_1 = value;
-            _scaleSettingsVM.EquationString = RetScaleListEqautionString();
+            _scaleSettingsVM.EquationString = RetScaleListEquationString();
             OnPropertyChanged("Scale_Pos_To_1");
          }
       }
@@ -145,7 +145,7 @@ namespace IXDAZO.ViewModel
             if (_chgScaleSettingsInfo.Scale_Pos_From_2 == value)
                return;
             _chgScaleSettingsInfo.Scale_Pos_From_2 = value;
-            _scaleSettingsVM.EquationString = RetScaleListEqautionString();
+            _scaleSettingsVM.EquationString = RetScaleListEquationString();
             OnPropertyChanged("Scale_Pos_From_2");
          }
       }
@@ -157,7 +157,7 @@ namespace IXDAZO.ViewModel
             if (_chgScaleSettingsInfo.Scale_Pos_To_2 == value)
                return;
             _chgScaleSettingsInfo.Scale_Pos_To_2 = value;
-            _scaleSettingsVM.EquationString = RetScaleListEqautionString();
+            _scaleSettingsVM.EquationString = RetScaleListEquationString();
             OnPropertyChanged("Scale_Pos_To_2");
          }
       }
@@ -238,7 +238,7 @@ namespace IXDAZO.ViewModel
            SelectedEffectiveNumber = Properties.Settings.Default.MaxEffective_Number -1;
        }
 
-      private void InvalidPropertyDic()
+      private void InitValidPropertyDic()
       {
          // Every scale field starts as invalid, so OnePropertiesValid turns true only after each
          // one has been checked once without an error.
@@ -308,7 +308,7 @@ namespace IXDAZO.ViewModel
       /// </summary>
       public bool CheckEquationString()
       {
-         if (RetScaleListEqautionString() != Properties.Resources.Error_EquationString)
+         if (RetScaleListEquationString() != Properties.Resources.Error_EquationString)
          {
             return (true);
          }
@@ -318,14 +318,13 @@ namespace IXDAZO.ViewModel
       /// Builds the preview text; when the equation flag is OFF and scaling is ON, this getter also
       /// overwrites ScaleSlope and ScaleOffset from ScaleEquationData.
       /// </summary>
-      public String RetScaleListEqautionString()
+      public String RetScaleListEquationString()
       {
           // When validation is off, or no equation data exists yet, only the scaling flag decides
           // between the error text and the identity equation.
           if (ScaleEquationData != null && ValidateScaleEquation)
          {
             RecCommonFlagEnum recCommonFlag = RecCommonFlagEnum.ON;
-            String existStr = "";
              if (ScaleEquationFlagEnum == RecCommonFlagEnum.OFF)
              {
                  if (RecScaleSetFlagEnum == RecCommonFlagEnum.ON)
@@ -341,8 +340,7 @@ namespace IXDAZO.ViewModel
                      return (MyUty.RetEquationString("1.0", "0.0", ref recCommonFlags));
                  }
              }
-             existStr = MyUty.RetEquationString(ScaleSlope, ScaleOffset, ref recCommonFlag);
-             return (existStr);
+             return (MyUty.RetEquationString(ScaleSlope, ScaleOffset, ref recCommonFlag));
          }
          else if ((RecScaleSetFlagEnum == RecCommonFlagEnum.ON) && ValidateScaleEquation == false)
          {
@@ -377,7 +375,7 @@ namespace IXDAZO.ViewModel
          get
          {
             string error = ((IDataErrorInfo)_chgScaleSettingsInfo)[propertyName];
-            // Throws KeyNotFoundException for any property name that InvalidPropertyDic did not
+            // Throws KeyNotFoundException for any property name that InitValidPropertyDic did not
             // add to the dictionary.
             validProperties[propertyName] = ImpValidProperties(ref error, propertyName);
             ValidateProperties();

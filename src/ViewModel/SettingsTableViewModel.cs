@@ -261,7 +261,7 @@ namespace IXDAZO.ViewModel
                     SettingsTable.Add(new SettingsInfo() { ItemStr = "   "+Properties.Resources.EndTrigger_Slope, ContentStr = slope });
                     // The end time is multiplied by 1000 because SetWarnJudgeTimeStr takes
                     // milliseconds, e.g. 90 becomes 90000, shown as "1min. 30sec. ".
-                    SettingsTable.Add(new SettingsInfo() { ItemStr = "   "+Properties.Resources.EndTrigger_EndToTime, ContentStr = SetWarnJudgeTimeStr((uint)_tdData.recEndTriggerBlock_EndToTime.tableData * 1000) });
+                    SettingsTable.Add(new SettingsInfo() { ItemStr = "   "+Properties.Resources.EndTrigger_EndToTime, ContentStr = SetWarnJudgeTimeStr(_tdData.recEndTriggerBlock_EndToTime.tableData * 1000) });
                     SettingsTable.Add(new SettingsInfo() { ItemStr = "   "+Properties.Resources.EndTrigger_VoltLevel, ContentStr = voltlevel + " " + Properties.Resources.VoltUnit });
                     SettingsTable.Add(new SettingsInfo() { ItemStr = "", ContentStr = "" });
                 }
