@@ -17,14 +17,9 @@ namespace IXDAZO.Helper
         /// </summary>
         public static string ReadResx(string baseName, string key)
         {
-            string value = "";
-            ResourceManager rm = null;
+            ResourceManager rm = new ResourceManager(baseName, Assembly.GetExecutingAssembly());
 
-            rm = new ResourceManager(baseName, Assembly.GetExecutingAssembly());
-
-            value = rm.GetString(key);
-
-            return value;
+            return rm.GetString(key);
         }
         /// <summary>
         /// Seconds since 1970-01-01, ignoring dtTime.Kind, truncating fractions; e.g. 1970-01-02
@@ -40,12 +35,11 @@ namespace IXDAZO.Helper
             // Times at or before 1970-01-01 give 0 instead of a wrapped negative value.
             if (tsdata.TotalSeconds > 0)
             {
-                tsdata = dtTime - dtSt;
                 utSec = ((UInt32)tsdata.TotalSeconds);
             }
             else
             {
-                utSec = (UInt32)0;
+                utSec = 0;
             }
             return utSec;
         }
