@@ -1349,8 +1349,8 @@ namespace IXDAZO.Func
                 (Command_Send_0x35)((System.Collections.ArrayList)setData)[1];
             int svErrCode = Settings.Default.ErrCode_NoPort;
 
-            // ComFlagID CHILD asks for a port scan. Any other value reads the status of the currently
-            // connected unit.
+            // ComFlagID CHILD asks for a port scan. Any other value reads the status of the
+            // currently connected unit.
             if (comDM.AllBodyInfoVM.ComFlagID == ComBodyInfoView.ComBodyEditTypeEnum.CHILD)
             {
                 byte[] comUseInfo = new byte[Settings.Default.MaxPortCount];

@@ -1607,8 +1607,8 @@ namespace IXDAZO.ViewModel
 		/// <param name="param"></param>
 		private void Command_0x35_Send_AutoSearch(Object param)
 		{
-			// ComFlagID CHILD marks an auto search, and MAIN or BATCH mark a body read. The flag must be set
-			// before ComStart, which reads it through _communicateDM.
+			// ComFlagID CHILD marks an auto search, and MAIN or BATCH mark a body read. The flag
+			// must be set before ComStart, which reads it through _communicateDM.
 			_communicateDM.AllBodyInfoVM.ComFlagID = ComBodyInfoView.ComBodyEditTypeEnum.CHILD;
 			Communicate com = new Communicate(_communicateDM);
 			com.ComStart(Properties.Settings.Default.ComID_0x35);
