@@ -457,7 +457,7 @@ namespace IXDAZO.ViewModel
         // If the property value is ok
         private bool ImpValidProperties(string error,string propertyName)
         {
-            bool _ret = true;
+            bool ret = true;
 
             if (propertyName == "RecULimitStr")
             {
@@ -465,25 +465,25 @@ namespace IXDAZO.ViewModel
                 // the value is treated as valid.
                 if (this.RecULimitFlag == RecCommonFlagEnum.ON)
                 {
-                    _ret = String.IsNullOrEmpty(error);
+                    ret = String.IsNullOrEmpty(error);
                 }
             }
             else if (propertyName == "RecLLimitStr")
             {
                 if (this.RecLLimitFlag == RecCommonFlagEnum.ON)
                 {
-                    _ret = String.IsNullOrEmpty(error);
+                    ret = String.IsNullOrEmpty(error);
                 }
             }
             else if (propertyName == "WarnJudgeSpanStr")
             {
                 if (String.IsNullOrEmpty(error))
                 {
-                    _ret = true;
+                    ret = true;
                 }
                 else
                 {
-                    _ret = false;
+                    ret = false;
                     // A span error also hides the unit-mismatch indicator, so only one message is
                     // shown.
                     this.WarnJudgeTime_ValidateVisible = false;
@@ -491,10 +491,10 @@ namespace IXDAZO.ViewModel
             }
             else if (propertyName == "AllLimitBlock")
             {
-                _ret = String.IsNullOrEmpty(error);
+                ret = String.IsNullOrEmpty(error);
             }
 
-            return _ret;
+            return ret;
         }
         #endregion
     }
