@@ -204,12 +204,12 @@ namespace IXDAZO
                 _notifyIcon.Icon = new System.Drawing.Icon(execPath + @"\mcr4v.ico");
                 _notifyIcon.Visible = false;
                 //ContextMenu
-                var _ctxMenu = new System.Windows.Forms.ContextMenuStrip();
+                var ctxMenu = new System.Windows.Forms.ContextMenuStrip();
                 var exitItem = new System.Windows.Forms.ToolStripMenuItem();
                 exitItem.Text = Properties.Resources.Menu_Exit;
-                _ctxMenu.Items.Add(exitItem);
+                ctxMenu.Items.Add(exitItem);
                 exitItem.Click += new EventHandler(exitItem_Click);
-                _notifyIcon.ContextMenuStrip = _ctxMenu;
+                _notifyIcon.ContextMenuStrip = ctxMenu;
 
                 _notifyIcon.MouseClick += new System.Windows.Forms.MouseEventHandler(_notifyIcon_MouseClick);
             }
