@@ -390,14 +390,14 @@ namespace IXDAZO.Model
 
         private string ImpValidateLimit(RecCommonFlagEnum flag,string lmtstr_v)
         {
-            // Limits are typed in units 10^6 smaller than the configured levels. For example, a
-            // MaxVoltLevel of 10,000,000 appears as 10 in the message. An entry of 10 scales back
-            // to 10,000,000 and passes.
+            // Limits are typed in numbers MicroUnit times smaller than the configured levels. For
+            // example, a MaxVoltLevel of 10,000,000 appears as 10 in the message. An entry of 10
+            // scales back to 10,000,000 and passes.
             string warnMsg_v
                 = string.Format(
                     Messages.Warn_Limit,
-                    Settings.Default.MinVoltLevel / Math.Pow(10, 6),
-                    Settings.Default.MaxVoltLevel / Math.Pow(10, 6));
+                    Settings.Default.MinVoltLevel / Settings.Default.MicroUnit,
+                    Settings.Default.MaxVoltLevel / Settings.Default.MicroUnit);
 
             // A disabled limit is always valid, whatever text it holds.
             if (flag == RecCommonFlagEnum.ON)
@@ -412,7 +412,7 @@ namespace IXDAZO.Model
                     if (double.TryParse(lmtstr_v, out lmtd))
                     {
 
-                        if (IsLimitOverRange(lmtd * System.Math.Pow(10, 6)))
+                        if (IsLimitOverRange(lmtd * Settings.Default.MicroUnit))
                         {
                             return warnMsg_v;
                         }
