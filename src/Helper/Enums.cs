@@ -33,8 +33,7 @@ namespace IXDAZO.Helper
     {
         V       = 0,
         TC      = 1,
-        NoKind  = 2,
-        HV      = 3
+        NoKind  = 2
     }
 
     /// <summary>

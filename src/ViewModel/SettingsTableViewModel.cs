@@ -225,7 +225,7 @@ namespace IXDAZO.ViewModel
             }
 
             //機種：9625の場合
-            if (_tdData.bodyKindBlock.dispData == MCR4VKindEnum.HV)
+            if (_tdData.bodyKindBlock.dispData == MCR4VKindEnum.V)
             {
                 //プリヒート
                 if (_tdData.recPreheatBlock.dispData == RecCommonFlagEnum.ON)
@@ -322,7 +322,7 @@ namespace IXDAZO.ViewModel
             setInfos.Add(new SettingsInfo() { ItemStr = Properties.Resources.ChName, ContentStr = _tdData.recChNameBlockList.array[chnum].dispData });
 
             //機種：９６２５の場合などスケーリング
-            if (_tdData.bodyKindBlock.dispData == MCR4VKindEnum.HV)
+            if (_tdData.bodyKindBlock.dispData == MCR4VKindEnum.V)
             {
                 setInfos.Add(new SettingsInfo() { ItemStr = Properties.Resources.Range, ContentStr = _tdData.recVRangeBlockList.array[chnum].dispData });
 

@@ -195,6 +195,19 @@ namespace IXDAZO.Tests
             Assert.Equal(1000, td.recIntervalBlock.tableData);
         }
 
+        [Fact]
+        public void VoltageSettingsShowTheRangeRowsAndNoThermocoupleType()
+        {
+            CommunicateDataModel dm = TestEnv.Connect(TestEnv.PortV);
+            int errCode;
+            IXDAZOData td = (IXDAZOData)TestEnv.Run(new ComFunc(dm).Com_0x20_A, dm.CreateSendComData_Command0x20_A(), out errCode)[0];
+            Assert.Equal(0, errCode);
+
+            SettingsTableViewModel vm = new SettingsTableViewModel(td);
+            Assert.Contains(vm.SettingsTableCh1, row => row.ItemStr == Resources.Range && row.ContentStr == td.recVRangeBlockList.array[0].dispData);
+            Assert.DoesNotContain(vm.SettingsTableCh1, row => row.ItemStr == Resources.ThermoCoupleType);
+        }
+
         [Theory]
         [InlineData(TestEnv.PortV)]
         [InlineData(TestEnv.PortTC)]
